@@ -1,0 +1,24 @@
+/*
+ * Wraps a native enumerator-constant declaration. Each read of InitExpr fetches the initializer
+ * handle from native code and maps it to a managed Expr through NativeObject.
+ */
+using System;
+using System.Runtime.CompilerServices;
+
+namespace Clang.Ast
+{
+    [Decl(DeclKind.EnumConstant)]
+    public class EnumConstantDecl : ValueDecl
+    {
+        public Expr InitExpr => NativeObject.Get<Expr>(GetInitExpr());
+
+        internal EnumConstantDecl(IntPtr handle)
+           : base(handle)
+        { }
+
+        public override void Accept(AstVisitor visitor) => visitor.VisitEnumConstantDecl(this);
+
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern IntPtr GetInitExpr();
+    }
+}

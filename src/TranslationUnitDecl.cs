@@ -1,0 +1,61 @@
+/*
+ * Roots a parsed unit's declaration tree and finds its top-level declarations by name.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace Clang.Ast
+{
+	[Decl(DeclKind.TranslationUnit)]
+	public class TranslationUnitDecl : Decl, IDeclContext
+	{
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		extern IntPtr GetAstContext();
+		public AstContext AstContext => NativeObject.Get<AstContext> (GetAstContext());
+
+		Dictionary<string, Decl> namedDeclMap;
+
+		public Func<Decl, bool> DeclFilter { get; set; }
+
+		/// <summary>
+		/// Builds a name map on the first call and reuses it afterwards, so declarations added
+		/// later are not seen. Unnamed declarations are skipped. A repeated name keeps the last one
+		/// enumerated: if two declarations named "S" appear, "S" maps to the second. An unknown
+		/// name returns null.
+		/// </summary>
+		public Decl Lookup (string declName)
+		{
+			if (namedDeclMap == null) {
+				namedDeclMap = new Dictionary<string, Decl> ();
+				foreach (var decl in Decls.OfType<NamedDecl>()) {
+					if (decl.Name == null) {
+						continue;
+					}
+
+					namedDeclMap [decl.Name] = decl;
+				}
+			}
+
+			Decl result;
+			namedDeclMap.TryGetValue (declName, out result);
+			return result;
+		}
+
+		public IEnumerable<Decl> Decls => DeclContextImpl.Decls (this);
+
+		public IDeclContext Parent => DeclContextImpl.Parent (this); 
+
+		internal TranslationUnitDecl (IntPtr handle) : base (handle)
+		{
+		}
+
+		public override void Accept (AstVisitor visitor)
+		{
+			visitor.VisitTranslationUnitDecl (this, VisitKind.Enter);
+			DeclContextImpl.Accept (this, visitor);
+			visitor.VisitTranslationUnitDecl (this, VisitKind.Leave);
+		}
+	}
+}
