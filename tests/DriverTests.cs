@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using Clang.Ast;
+using Xunit;
+
+namespace Clang.Tests
+{
+    public class DriverTests : TestBase
+    {
+        [Fact]
+        public void RunWalksBothHeadersWithEnterAndLeave()
+        {
+            Assert.Equal(0, Parsed.Status);
+            var visits = Parsed.Visits;
+            Assert.Equal("Enter TranslationUnitDecl ", visits.First());
+            Assert.Equal("Leave TranslationUnitDecl ", visits.Last());
+            int enter = visits.IndexOf("Enter RecordDecl Point");
+            Assert.True(enter >= 0);
+            Assert.Equal(new[] { "FieldDecl x", "FieldDecl y", "Leave RecordDecl Point" }, visits.Skip(enter + 1).Take(3));
+            Assert.Contains("Enter FunctionDecl add", visits);
+            Assert.Contains("TypedefDecl PointT", visits);
+            Assert.Contains("EnumConstantDecl Green", visits);
+        }
+
+        [Fact]
+        public void AstFileLoadsUnitBeforeTranslationUnit()
+        {
+            var events = new System.Collections.Generic.List<string>();
+            TranslationUnitDecl loaded = null;
+            var reader = new AstReader {
+                AstUnitParsed = unit => events.Add("unit " + (unit.AstContext != null && unit.Preprocessor != null)),
+                TranslationUnitParsed = tu => { events.Add("tu"); loaded = tu; },
+            };
+            Assert.True(reader.Load(Parsed.AstPath));
+            Assert.Equal(new[] { "unit True", "tu" }, events);
+            var names = loaded.Decls.OfType<NamedDecl>().Select(d => d.Name).Where(n => n != null).ToList();
+            var parsedNames = Parsed.C.Decls.OfType<NamedDecl>().Select(d => d.Name).Where(n => n != null).ToList();
+            Assert.Equal(parsedNames, names);
+            Assert.Contains("add", names);
+        }
+
+        [Fact]
+        public void LookupAndDeclFilter()
+        {
+            // A load clears the wrapper cache, so the filter goes on the wrapper the declarations see.
+            var tu = Parsed.C.Decls.First().TranslationUnit;
+            Assert.IsType<FunctionDecl>(tu.Lookup("add"));
+            Assert.IsType<RecordDecl>(tu.Lookup("Point"));
+            Assert.Null(tu.Lookup("nothing"));
+            try {
+                tu.DeclFilter = d => !(d is FunctionDecl);
+                Assert.DoesNotContain(tu.Decls, d => d is FunctionDecl);
+                Assert.Contains(tu.Decls, d => d is RecordDecl);
+            } finally {
+                tu.DeclFilter = null;
+            }
+            Assert.Contains(tu.Decls, d => d is FunctionDecl);
+        }
+
+        [Fact]
+        public void PresumedLocationAndAllowedDirectories()
+        {
+            var add = Parsed.C.Lookup("add");
+            Assert.True(add.TryGetPresumedLoc(out var loc));
+            Assert.Equal(Path.Combine(Parsed.Dir, "a.h"), loc.FileName);
+            Assert.Equal(2u, loc.Line);
+            Assert.Equal(5u, loc.Column);
+            try {
+                Blacklist.AllowedDirectories.Add(Parsed.Dir);
+                Assert.False(Blacklist.Contains(add));
+                Blacklist.AllowedDirectories[0] = "/nowhere/";
+                Assert.True(Blacklist.Contains(add));
+                Assert.DoesNotContain(Parsed.C.Decls, d => d == add);
+            } finally {
+                Blacklist.AllowedDirectories.Clear();
+            }
+        }
+
+        [Fact]
+        public void ErrorPaths()
+        {
+            var driver = new Driver();
+            Assert.Throws<ArgumentNullException>(() => driver.Run((string)null));
+            Assert.Throws<ArgumentException>(() => driver.Run(new string[0]));
+            Assert.IsType<FileNotFoundException>(Parsed.MissingFileError);
+            Assert.Throws<InvalidOperationException>(() => driver.Run(Path.Combine(Parsed.Dir, "a.h")));
+            var garbage = Parsed.Write("garbage.ast", "not an AST file");
+            Assert.False(new AstReader().Load(garbage));
+            Assert.False(new AstReader().Load(Path.Combine(Parsed.Dir, "missing.ast")));
+        }
+    }
+}

@@ -1,0 +1,73 @@
+// The one driver run a process allows: the tests' C headers, parsed together through a generated
+// wrapper header, with the AST also written to a file that AstReader reads back.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Clang;
+using Clang.Ast;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Clang.Tests
+{
+    public static class Parsed
+    {
+        public static readonly string Dir = Path.Combine(Path.GetTempPath(), "clang-mono-tests-" + Guid.NewGuid().ToString("N"));
+        public static readonly string AstPath = Path.Combine(Dir, "c.ast");
+        public static TranslationUnitDecl C { get; private set; }
+        public static readonly int Status;
+        public static readonly Exception MissingFileError;
+        public static readonly List<string> Visits = new List<string>();
+
+        static Parsed()
+        {
+            Directory.CreateDirectory(Dir);
+            try {
+                new Driver().Run(Path.Combine(Dir, "missing.h"));
+            } catch (Exception e) {
+                MissingFileError = e;
+            }
+            var headers = new[] {
+                Write("a.h", "struct Point { int x; int y; };\nint add(int a, int b);\n"),
+                Write("b.h", "typedef struct Point PointT;\nenum Color { Red, Green = 1 << 3 };\n"),
+            };
+            var driver = new Driver { GenerateTopLevelWrapperHeader = true, AstOutputPath = AstPath };
+            driver.TranslationUnitParsed = tu => {
+                C = tu;
+                tu.Accept(new Recorder(Visits));
+            };
+            Status = driver.Run(headers, new[] { "-x", "c" });
+        }
+
+        public static string Write(string name, string text)
+        {
+            var path = Path.Combine(Dir, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+    }
+
+    /// <summary>Records each visit as "Class Name" with its Enter/Leave mark for contexts.</summary>
+    public class Recorder : AstVisitor
+    {
+        readonly List<string> visits;
+
+        public Recorder(List<string> visits) => this.visits = visits;
+
+        public override void VisitNode(Node node) => visits.Add(Describe(node));
+
+        public override void VisitNode(Node node, VisitKind kind) => visits.Add(kind + " " + Describe(node));
+
+        static string Describe(Node node) => node.GetType().Name + " " + (node as NamedDecl)?.Name;
+    }
+
+    public abstract class TestBase
+    {
+        protected TestBase()
+        {
+            // The driver run also registers the internal calls before any test body is compiled.
+            Assert.NotNull(Parsed.C);
+        }
+    }
+}
