@@ -309,6 +309,239 @@ void FSL_Dump(MFullSourceLoc *self) { Full(self).dump(); }
 
 MonoString *PresumedLoc_GetFileName(MPresumedLoc *self) { return StrOrNull(self->filename); }
 
+
+// ---- Numbers: llvm::APInt in the managed layout (bit width, then the word or a pointer to the
+// words), returned through a hidden result pointer as Mono passes it for that layout ----
+
+struct MAPInt { uint32_t bitWidth; uint32_t word[2]; uint32_t pad; };
+struct MAPSInt { MAPInt apInt; MonoBoolean isUnsigned; };
+struct MAPFloat { alignas(8) char bytes[32]; };
+struct MArrayStorage { const void *data; size_t size; };
+
+MAPInt ToManaged(const llvm::APInt &value) {
+  MAPInt result = {value.getBitWidth(), {0, 0}, 0};
+  if (value.getNumWords() == 1) {
+    uint64_t word = value.getZExtValue();
+    std::memcpy(result.word, &word, 8);
+  } else {
+    // Wide values keep their words for the life of the process, as the wrappers do.
+    static std::mutex lock;
+    static std::vector<std::unique_ptr<uint64_t[]>> words;
+    std::lock_guard<std::mutex> guard(lock);
+    words.emplace_back(new uint64_t[value.getNumWords()]);
+    std::memcpy(words.back().get(), value.getRawData(), value.getNumWords() * 8);
+    const uint64_t *pointer = words.back().get();
+    std::memcpy(result.word, &pointer, 8);
+  }
+  return result;
+}
+
+llvm::APInt FromManaged(const MAPInt *self) {
+  uint64_t word;
+  std::memcpy(&word, self->word, 8);
+  unsigned numWords = (self->bitWidth + 63) / 64;
+  if (numWords <= 1)
+    return llvm::APInt(self->bitWidth, word);
+  return llvm::APInt(self->bitWidth, llvm::makeArrayRef(reinterpret_cast<const uint64_t *>(word), numWords));
+}
+
+MAPInt *ReturnAPInt(MAPInt *result, const llvm::APInt &value) {
+  *result = ToManaged(value);
+  return result;
+}
+
+uint64_t APInt_GetLimitedValue(MAPInt *self, uint64_t limit) { return FromManaged(self).getLimitedValue(limit); }
+uint64_t APInt_GetZExtValue(MAPInt *self) { return FromManaged(self).getZExtValue(); }
+int64_t APInt_GetSExtValue(MAPInt *self) { return FromManaged(self).getSExtValue(); }
+uint32_t APInt_GetActiveBits(MAPInt *self) { return FromManaged(self).getActiveBits(); }
+uint32_t APInt_GetActiveWords(MAPInt *self) { return FromManaged(self).getActiveWords(); }
+uint32_t APInt_GetBitWidth(MAPInt *self) { return self->bitWidth; }
+uint32_t APInt_GetNumWords(MAPInt *self) { return FromManaged(self).getNumWords(); }
+
+// The managed APFloat holds a live copy of Clang's value, made in place and never destroyed.
+static_assert(sizeof(llvm::APFloat) <= sizeof(MAPFloat), "APFloat layout");
+MAPFloat ToManaged(const llvm::APFloat &value) {
+  MAPFloat result;
+  new (result.bytes) llvm::APFloat(value);
+  return result;
+}
+const llvm::APFloat &Float(MAPFloat *self) { return *reinterpret_cast<llvm::APFloat *>(self->bytes); }
+
+const void *APFloat_GetIEEEhalf() { return &llvm::APFloat::IEEEhalf(); }
+const void *APFloat_GetIEEEsingle() { return &llvm::APFloat::IEEEsingle(); }
+const void *APFloat_GetIEEEdouble() { return &llvm::APFloat::IEEEdouble(); }
+const void *APFloat_GetIEEEquad() { return &llvm::APFloat::IEEEquad(); }
+const void *APFloat_GetPPCDoubleDouble() { return &llvm::APFloat::PPCDoubleDouble(); }
+const void *APFloat_Getx87DoubleExtended() { return &llvm::APFloat::x87DoubleExtended(); }
+const void *APFloat_GetBogus() { return &llvm::APFloat::Bogus(); }
+const void *APFloat_GetSemantics(MAPFloat *self) { return &Float(self).getSemantics(); }
+int APFloat_GetCategory(MAPFloat *self) { return Float(self).getCategory(); }
+MonoString *APFloat_ToString(MAPFloat *self, uint32_t precision, uint32_t maxPadding) {
+  llvm::SmallString<32> text;
+  Float(self).toString(text, precision, maxPadding);
+  return Str(text);
+}
+llvm::APFloat Converted(MAPFloat *self, const llvm::fltSemantics &semantics) {
+  llvm::APFloat value = Float(self);
+  bool losesInfo;
+  value.convert(semantics, llvm::APFloat::rmNearestTiesToEven, &losesInfo);
+  return value;
+}
+double APFloat_ConvertToDouble(MAPFloat *self) { return Converted(self, llvm::APFloat::IEEEdouble()).convertToDouble(); }
+float APFloat_ConvertToFloat(MAPFloat *self) { return Converted(self, llvm::APFloat::IEEEsingle()).convertToFloat(); }
+MAPInt *APFloat_BitcastToAPInt(MAPInt *result, MAPFloat *self) { return ReturnAPInt(result, Float(self).bitcastToAPInt()); }
+
+// ---- Types ----
+
+QualType QT(void *self) { return QualType::getFromOpaquePtr(*(void **)self); }
+void *Opaque(QualType type) { return type.getAsOpaquePtr(); }
+
+// Clang packs CVR in bits 0-2, unaligned in bit 3, GC in 4-5, lifetime in 6-8 and the address
+// space from bit 9; the managed Qualifiers keeps CVR, then GC from bit 3, lifetime from bit 5 and
+// the address space from bit 8.
+uint32_t Repack(Qualifiers qualifiers) {
+  uint64_t mask = qualifiers.getAsOpaqueValue();
+  return (uint32_t)((mask & 7) | ((mask >> 4) & 3) << 3 | ((mask >> 6) & 7) << 5 | (mask >> 9) << 8);
+}
+
+void *QualType_GetCanonicalType(void *self) { return Opaque(QT(self).getCanonicalType()); }
+const void *QualType_GetType(void *self) { return QT(self).getTypePtrOrNull(); }
+uint32_t QualType_GetQualifiers(void *self) { return Repack(QT(self).getQualifiers()); }
+uint32_t QualType_GetLocalQualifiers(void *self) { return Repack(QT(self).getLocalQualifiers()); }
+MonoString *QualType_ToString(void *self) { return Str(QT(self).getAsString()); }
+MonoString *QualType_ToStringWithPolicy(void *self, MonoObject *context) {
+  return Str(QT(self).getAsString(Self<ASTContext>(context)->getPrintingPolicy()));
+}
+
+MonoString *Type_ToString(MonoObject *self) { return Str(QualType(Self<Type>(self), 0).getAsString()); }
+MonoBoolean Type_GetNullability(MonoObject *self, MonoObject *context, int *kind) {
+  auto nullability = Self<Type>(self)->getNullability(*Self<ASTContext>(context));
+  if (nullability)
+    *kind = (int)*nullability;
+  return nullability.hasValue();
+}
+MonoBoolean Type_GetCanHaveNullability(MonoObject *self) { return Self<Type>(self)->canHaveNullability(); }
+const void *Type_GetUnqualifiedDesugaredType(MonoObject *self) {
+  return Self<Type>(self)->getUnqualifiedDesugaredType();
+}
+
+#define TYPE_QT(Class, Name, Getter) \
+  void *Class##_##Name(MonoObject *self) { return Opaque(Self<Class>(self)->Getter()); }
+#define TYPE_PTR(Class, Name, Getter) \
+  const void *Class##_##Name(MonoObject *self) { return Self<Class>(self)->Getter(); }
+#define TYPE_VAL(Class, Name, Getter, Result) \
+  Result Class##_##Name(MonoObject *self) { return (Result)Self<Class>(self)->Getter(); }
+
+TYPE_QT(AdjustedType, GetOriginalType, getOriginalType)
+TYPE_QT(AdjustedType, GetAdjustedType, getAdjustedType)
+TYPE_QT(DecayedType, GetDecayedType, getDecayedType)
+TYPE_QT(DecayedType, GetPointeeType, getPointeeType)
+TYPE_QT(ArrayType, GetElementType, getElementType)
+MAPInt *ConstantArrayType_GetSize(MAPInt *result, MonoObject *self) {
+  return ReturnAPInt(result, Self<ConstantArrayType>(self)->getSize());
+}
+TYPE_QT(PointerType, GetPointeeType, getPointeeType)
+TYPE_QT(BlockPointerType, GetPointeeType, getPointeeType)
+TYPE_QT(ParenType, GetInnerType, getInnerType)
+TYPE_PTR(TagType, GetDecl, getDecl)
+TYPE_PTR(EnumType, GetDecl, getDecl)
+TYPE_PTR(RecordType, GetDecl, getDecl)
+TYPE_PTR(TypedefType, GetDecl, getDecl)
+TYPE_VAL(BuiltinType, GetKind, getKind, int)
+TYPE_VAL(TypeWithKeyword, GetKeyword, getKeyword, int)
+TYPE_QT(ElaboratedType, GetNamedType, getNamedType)
+TYPE_PTR(ElaboratedType, GetQualifier, getQualifier)
+TYPE_QT(ElaboratedType, Desugar, desugar)
+TYPE_VAL(ElaboratedType, GetIsSugared, isSugared, MonoBoolean)
+TYPE_QT(FunctionType, GetReturnType, getReturnType)
+TYPE_VAL(FunctionType, GetCallingConvention, getCallConv, int)
+TYPE_VAL(FunctionType, GetIsConst, isConst, MonoBoolean)
+TYPE_VAL(FunctionType, GetIsVolatile, isVolatile, MonoBoolean)
+TYPE_VAL(FunctionType, GetIsRestrict, isRestrict, MonoBoolean)
+TYPE_VAL(FunctionProtoType, GetNumParams, getNumParams, uint32_t)
+TYPE_VAL(FunctionProtoType, GetIsVariadic, isVariadic, MonoBoolean)
+void FunctionProtoType_GetParameterTypes(MonoObject *self, Iter *it) {
+  auto *type = Self<FunctionProtoType>(self);
+  PtrArray(it, (void *const *)type->param_type_begin(), (void *const *)type->param_type_end());
+}
+
+// ---- Declarations ----
+
+TYPE_QT(ValueDecl, GetType, getType)
+TYPE_VAL(ValueDecl, GetIsWeak, isWeak, MonoBoolean)
+TYPE_VAL(VarDecl, GetIsExternC, isExternC, MonoBoolean)
+TYPE_QT(TypedefNameDecl, GetUnderlyingType, getUnderlyingType)
+TYPE_QT(EnumDecl, GetIntegerType, getIntegerType)
+// Clang 14 wraps a constant initializer in a ConstantExpr; the initializer as written is inside.
+const void *EnumConstantDecl_GetInitExpr(MonoObject *self) {
+  const Expr *init = Self<EnumConstantDecl>(self)->getInitExpr();
+  if (auto *constant = dyn_cast_or_null<ConstantExpr>(init))
+    return constant->getSubExpr();
+  return init;
+}
+MAPSInt EnumConstantDecl_GetInitVal(MonoObject *self) {
+  const llvm::APSInt &value = Self<EnumConstantDecl>(self)->getInitVal();
+  return {ToManaged(value), value.isUnsigned()};
+}
+TYPE_VAL(NamespaceDecl, GetIsInline, isInline, MonoBoolean)
+TYPE_VAL(FunctionDecl, IsThisDeclarationADefinition, isThisDeclarationADefinition, MonoBoolean)
+TYPE_VAL(FunctionDecl, GetIsVariadic, isVariadic, MonoBoolean)
+TYPE_VAL(FunctionDecl, GetIsExternC, isExternC, MonoBoolean)
+TYPE_VAL(FunctionDecl, GetIsDeleted, isDeleted, MonoBoolean)
+TYPE_VAL(FunctionDecl, GetHasPrototype, hasPrototype, MonoBoolean)
+TYPE_VAL(FunctionDecl, GetHasWrittenPrototype, hasWrittenPrototype, MonoBoolean)
+TYPE_VAL(FunctionDecl, GetHasInheritedPrototype, hasInheritedPrototype, MonoBoolean)
+TYPE_VAL(FunctionDecl, GetBuiltinId, getBuiltinID, uint32_t)
+TYPE_VAL(FunctionDecl, GetLanguageLinkage, getLanguageLinkage, int)
+TYPE_VAL(FunctionDecl, GetStorageClass, getStorageClass, int)
+TYPE_QT(FunctionDecl, GetReturnType, getReturnType)
+void FunctionDecl_GetParameters(MonoObject *self, Iter *it) {
+  auto *function = Self<FunctionDecl>(self);
+  PtrArray(it, function->param_begin(), function->param_end());
+}
+
+TYPE_VAL(NestedNameSpecifier, GetKind, getKind, int)
+TYPE_PTR(NestedNameSpecifier, GetPrefix, getPrefix)
+TYPE_PTR(NestedNameSpecifier, GetAsIdentifier, getAsIdentifier)
+TYPE_PTR(NestedNameSpecifier, GetAsNamespace, getAsNamespace)
+TYPE_PTR(NestedNameSpecifier, GetAsNamespaceAlias, getAsNamespaceAlias)
+TYPE_PTR(NestedNameSpecifier, GetAsRecord, getAsRecordDecl)
+TYPE_PTR(NestedNameSpecifier, GetAsType, getAsType)
+TYPE_VAL(NestedNameSpecifier, GetIsDependent, isDependent, MonoBoolean)
+TYPE_VAL(NestedNameSpecifier, GetIsInstantiationDependent, isInstantiationDependent, MonoBoolean)
+TYPE_VAL(NestedNameSpecifier, GetContainsUnexpandedParameterPack, containsUnexpandedParameterPack, MonoBoolean)
+
+// ---- Expressions ----
+
+MAPInt *IntegerLiteral_GetValue(MAPInt *result, MonoObject *self) {
+  return ReturnAPInt(result, Self<IntegerLiteral>(self)->getValue());
+}
+MAPFloat FloatingLiteral_GetValue(MonoObject *self) { return ToManaged(Self<FloatingLiteral>(self)->getValue()); }
+TYPE_VAL(CharacterLiteral, GetKind, getKind, int)
+TYPE_VAL(CharacterLiteral, GetValue, getValue, uint32_t)
+TYPE_VAL(BinaryOperator, GetOpcode, getOpcode, int)
+TYPE_PTR(BinaryOperator, GetLHS, getLHS)
+TYPE_PTR(BinaryOperator, GetRHS, getRHS)
+TYPE_PTR(ParenExpr, GetSubExpr, getSubExpr)
+TYPE_VAL(UnaryOperator, GetOpcode, getOpcode, int)
+TYPE_PTR(UnaryOperator, GetSubExpr, getSubExpr)
+TYPE_VAL(CastExpr, GetCastKind, getCastKind, int)
+TYPE_PTR(CastExpr, GetSubExpr, getSubExpr)
+TYPE_PTR(CastExpr, GetSubExprAsWritten, getSubExprAsWritten)
+TYPE_QT(ExplicitCastExpr, GetTypeAsWritten, getTypeAsWritten)
+TYPE_PTR(DeclRefExpr, GetDecl, getDecl)
+TYPE_VAL(UnaryExprOrTypeTraitExpr, GetKind, getKind, int)
+TYPE_VAL(UnaryExprOrTypeTraitExpr, GetIsArgumentType, isArgumentType, MonoBoolean)
+const void *UnaryExprOrTypeTraitExpr_GetArgumentExpr(MonoObject *self) {
+  auto *expr = Self<UnaryExprOrTypeTraitExpr>(self);
+  return expr->isArgumentType() ? nullptr : expr->getArgumentExpr();
+}
+void *UnaryExprOrTypeTraitExpr_GetArgumentType(MonoObject *self) {
+  auto *expr = Self<UnaryExprOrTypeTraitExpr>(self);
+  return expr->isArgumentType() ? Opaque(expr->getArgumentType()) : nullptr;
+}
+TYPE_QT(UnaryExprOrTypeTraitExpr, GetTypeOfArgument, getTypeOfArgument)
+
 struct Registration { const char *name; const void *method; };
 
 const Registration registrations[] = {
@@ -358,6 +591,62 @@ const Registration registrations[] = {
     {"Clang.FullSourceLoc::GetIsInSystemHeader", (void *)FSL_GetIsInSystemHeader},
     {"Clang.FullSourceLoc::Dump", (void *)FSL_Dump},
     {"Clang.PresumedLoc::GetFileName", (void *)PresumedLoc_GetFileName},
+#define REG(Namespace, Class, Method) {Namespace "." #Class "::" #Method, (void *)Class##_##Method}
+    REG("Llvm", APInt, GetLimitedValue), REG("Llvm", APInt, GetZExtValue), REG("Llvm", APInt, GetSExtValue),
+    REG("Llvm", APInt, GetActiveBits), REG("Llvm", APInt, GetActiveWords), REG("Llvm", APInt, GetBitWidth),
+    REG("Llvm", APInt, GetNumWords),
+    REG("Llvm", APFloat, GetIEEEhalf), REG("Llvm", APFloat, GetIEEEsingle), REG("Llvm", APFloat, GetIEEEdouble),
+    REG("Llvm", APFloat, GetIEEEquad), REG("Llvm", APFloat, GetPPCDoubleDouble),
+    REG("Llvm", APFloat, Getx87DoubleExtended), REG("Llvm", APFloat, GetBogus), REG("Llvm", APFloat, GetSemantics),
+    REG("Llvm", APFloat, GetCategory), REG("Llvm", APFloat, ToString), REG("Llvm", APFloat, ConvertToDouble),
+    REG("Llvm", APFloat, ConvertToFloat), REG("Llvm", APFloat, BitcastToAPInt),
+    REG("Clang.Ast", QualType, GetCanonicalType), REG("Clang.Ast", QualType, GetType),
+    REG("Clang.Ast", QualType, GetQualifiers), REG("Clang.Ast", QualType, GetLocalQualifiers),
+    REG("Clang.Ast", QualType, ToString),
+    {"Clang.Ast.QualType::ToStringWithPrintingPolicyFromASTContext", (void *)QualType_ToStringWithPolicy},
+    REG("Clang.Ast", Type, ToString), REG("Clang.Ast", Type, GetNullability),
+    REG("Clang.Ast", Type, GetCanHaveNullability), REG("Clang.Ast", Type, GetUnqualifiedDesugaredType),
+    REG("Clang.Ast", AdjustedType, GetOriginalType), REG("Clang.Ast", AdjustedType, GetAdjustedType),
+    REG("Clang.Ast", DecayedType, GetDecayedType), REG("Clang.Ast", DecayedType, GetPointeeType),
+    REG("Clang.Ast", ArrayType, GetElementType), REG("Clang.Ast", ConstantArrayType, GetSize),
+    REG("Clang.Ast", PointerType, GetPointeeType), REG("Clang.Ast", BlockPointerType, GetPointeeType),
+    REG("Clang.Ast", ParenType, GetInnerType), REG("Clang.Ast", TagType, GetDecl), REG("Clang.Ast", EnumType, GetDecl),
+    REG("Clang.Ast", RecordType, GetDecl), REG("Clang.Ast", TypedefType, GetDecl), REG("Clang.Ast", BuiltinType, GetKind),
+    REG("Clang.Ast", TypeWithKeyword, GetKeyword), REG("Clang.Ast", ElaboratedType, GetNamedType),
+    REG("Clang.Ast", ElaboratedType, GetQualifier), REG("Clang.Ast", ElaboratedType, Desugar),
+    REG("Clang.Ast", ElaboratedType, GetIsSugared), REG("Clang.Ast", FunctionType, GetReturnType),
+    REG("Clang.Ast", FunctionType, GetCallingConvention), REG("Clang.Ast", FunctionType, GetIsConst),
+    REG("Clang.Ast", FunctionType, GetIsVolatile), REG("Clang.Ast", FunctionType, GetIsRestrict),
+    REG("Clang.Ast", FunctionProtoType, GetNumParams), REG("Clang.Ast", FunctionProtoType, GetIsVariadic),
+    REG("Clang.Ast", FunctionProtoType, GetParameterTypes),
+    REG("Clang.Ast", ValueDecl, GetType), REG("Clang.Ast", ValueDecl, GetIsWeak), REG("Clang.Ast", VarDecl, GetIsExternC),
+    REG("Clang.Ast", TypedefNameDecl, GetUnderlyingType), REG("Clang.Ast", EnumDecl, GetIntegerType),
+    REG("Clang.Ast", EnumConstantDecl, GetInitExpr), REG("Clang.Ast", EnumConstantDecl, GetInitVal),
+    REG("Clang.Ast", NamespaceDecl, GetIsInline),
+    REG("Clang.Ast", FunctionDecl, IsThisDeclarationADefinition), REG("Clang.Ast", FunctionDecl, GetIsVariadic),
+    REG("Clang.Ast", FunctionDecl, GetIsExternC), REG("Clang.Ast", FunctionDecl, GetIsDeleted),
+    REG("Clang.Ast", FunctionDecl, GetHasPrototype), REG("Clang.Ast", FunctionDecl, GetHasWrittenPrototype),
+    REG("Clang.Ast", FunctionDecl, GetHasInheritedPrototype), REG("Clang.Ast", FunctionDecl, GetBuiltinId),
+    REG("Clang.Ast", FunctionDecl, GetLanguageLinkage), REG("Clang.Ast", FunctionDecl, GetStorageClass),
+    REG("Clang.Ast", FunctionDecl, GetReturnType), REG("Clang.Ast", FunctionDecl, GetParameters),
+    REG("Clang.Ast", NestedNameSpecifier, GetKind), REG("Clang.Ast", NestedNameSpecifier, GetPrefix),
+    REG("Clang.Ast", NestedNameSpecifier, GetAsIdentifier), REG("Clang.Ast", NestedNameSpecifier, GetAsNamespace),
+    REG("Clang.Ast", NestedNameSpecifier, GetAsNamespaceAlias), REG("Clang.Ast", NestedNameSpecifier, GetAsRecord),
+    REG("Clang.Ast", NestedNameSpecifier, GetAsType), REG("Clang.Ast", NestedNameSpecifier, GetIsDependent),
+    REG("Clang.Ast", NestedNameSpecifier, GetIsInstantiationDependent),
+    REG("Clang.Ast", NestedNameSpecifier, GetContainsUnexpandedParameterPack),
+    REG("Clang.Ast", IntegerLiteral, GetValue), REG("Clang.Ast", FloatingLiteral, GetValue),
+    REG("Clang.Ast", CharacterLiteral, GetKind), REG("Clang.Ast", CharacterLiteral, GetValue),
+    REG("Clang.Ast", BinaryOperator, GetOpcode), REG("Clang.Ast", BinaryOperator, GetLHS),
+    REG("Clang.Ast", BinaryOperator, GetRHS), REG("Clang.Ast", ParenExpr, GetSubExpr),
+    REG("Clang.Ast", UnaryOperator, GetOpcode), REG("Clang.Ast", UnaryOperator, GetSubExpr),
+    REG("Clang.Ast", CastExpr, GetCastKind), REG("Clang.Ast", CastExpr, GetSubExpr),
+    REG("Clang.Ast", CastExpr, GetSubExprAsWritten), REG("Clang.Ast", ExplicitCastExpr, GetTypeAsWritten),
+    REG("Clang.Ast", DeclRefExpr, GetDecl), REG("Clang.Ast", UnaryExprOrTypeTraitExpr, GetKind),
+    REG("Clang.Ast", UnaryExprOrTypeTraitExpr, GetIsArgumentType),
+    REG("Clang.Ast", UnaryExprOrTypeTraitExpr, GetArgumentExpr),
+    REG("Clang.Ast", UnaryExprOrTypeTraitExpr, GetArgumentType),
+    REG("Clang.Ast", UnaryExprOrTypeTraitExpr, GetTypeOfArgument),
 };
 
 } // namespace

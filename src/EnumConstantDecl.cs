@@ -12,6 +12,8 @@ namespace Clang.Ast
     {
         public Expr InitExpr => NativeObject.Get<Expr>(GetInitExpr());
 
+        public Llvm.APSInt Value => GetInitVal();
+
         internal EnumConstantDecl(IntPtr handle)
            : base(handle)
         { }
@@ -20,5 +22,8 @@ namespace Clang.Ast
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         extern IntPtr GetInitExpr();
+
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        extern Llvm.APSInt GetInitVal();
     }
 }

@@ -31,6 +31,13 @@ namespace Clang.Tests
             var headers = new[] {
                 Write("a.h", "struct Point { int x; int y; };\nint add(int a, int b);\n"),
                 Write("b.h", "typedef struct Point PointT;\nenum Color { Red, Green = 1 << 3 };\n"),
+                Write("types.h", @"typedef int Count;
+typedef void (*Callback)(int code, const char *message);
+int describe(const char *name, int values[4], Callback callback, Count count, ...);
+struct Pair { const char *name; volatile unsigned long long big; int values[4]; };
+enum Literals { Letter = 'A', Truncated = (int)2.5, Sum = (40 + 2), Negative = -5, Size = sizeof(int) };
+enum Big { BigValue = 0xFFFFFFFFu };
+"),
             };
             var driver = new Driver { GenerateTopLevelWrapperHeader = true, AstOutputPath = AstPath };
             driver.TranslationUnitParsed = tu => {
