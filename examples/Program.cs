@@ -27,7 +27,8 @@ class Printer : AstVisitor
         if (decl == null || !decl.TryGetPresumedLoc(out var location))
             return false;
         var indent = new string(' ', 2 * printed.Count(p => p));
-        var type = (decl as ValueDecl)?.QualType ?? (decl as TypedefNameDecl)?.UnderlyingQualType;
+        var type = (decl as ValueDecl)?.QualType ?? (decl as TypedefNameDecl)?.UnderlyingQualType ??
+                   (decl as ObjCPropertyDecl)?.QualType;
         Console.WriteLine($"{indent}{decl.GetType().Name} {(decl as NamedDecl)?.Name} {location}{(type != null ? " : " + type : "")}");
         foreach (var availability in decl.Attrs.OfType<AvailabilityAttr>())
             Console.WriteLine($"{indent}  availability {availability.Platform} introduced {availability.Introduced}" +

@@ -542,6 +542,140 @@ void *UnaryExprOrTypeTraitExpr_GetArgumentType(MonoObject *self) {
 }
 TYPE_QT(UnaryExprOrTypeTraitExpr, GetTypeOfArgument, getTypeOfArgument)
 
+// ---- Objective-C ----
+
+void *ObjCMethodDecl_GetSelector(MonoObject *self) { return Self<ObjCMethodDecl>(self)->getSelector().getAsOpaquePtr(); }
+TYPE_QT(ObjCMethodDecl, GetReturnType, getReturnType)
+TYPE_PTR(ObjCInterfaceDecl, GetSuperClass, getSuperClass)
+void ObjCInterfaceDecl_GetProtocols(MonoObject *self, Iter *it) {
+  auto *decl = Self<ObjCInterfaceDecl>(self);
+  PtrArray(it, decl->protocol_begin(), decl->protocol_end());
+}
+TYPE_PTR(ObjCCategoryDecl, GetClassInterface, getClassInterface)
+void ObjCCategoryDecl_GetProtocols(MonoObject *self, Iter *it) {
+  auto *decl = Self<ObjCCategoryDecl>(self);
+  PtrArray(it, decl->protocol_begin(), decl->protocol_end());
+}
+TYPE_VAL(ObjCProtocolDecl, GetIsDefinition, isThisDeclarationADefinition, MonoBoolean)
+void ObjCProtocolDecl_GetProtocols(MonoObject *self, Iter *it) {
+  auto *decl = Self<ObjCProtocolDecl>(self);
+  PtrArray(it, decl->protocol_begin(), decl->protocol_end());
+}
+TYPE_QT(ObjCPropertyDecl, GetType, getType)
+TYPE_VAL(ObjCPropertyDecl, GetPropertyAttributes, getPropertyAttributes, int)
+TYPE_VAL(ObjCPropertyDecl, GetPropertyAttributesAsWritten, getPropertyAttributesAsWritten, int)
+TYPE_VAL(ObjCPropertyDecl, GetSetterKind, getSetterKind, int)
+TYPE_VAL(ObjCPropertyDecl, GetPropertyImplementation, getPropertyImplementation, int)
+TYPE_PTR(ObjCPropertyDecl, GetGetterMethodDecl, getGetterMethodDecl)
+TYPE_PTR(ObjCPropertyDecl, GetSetterMethodDecl, getSetterMethodDecl)
+
+MArrayStorage TypeArgs(llvm::ArrayRef<QualType> args) { return {args.data(), args.size()}; }
+TYPE_PTR(ObjCObjectPointerType, GetInterfaceDecl, getInterfaceDecl)
+TYPE_PTR(ObjCObjectPointerType, GetInterfaceType, getInterfaceType)
+TYPE_PTR(ObjCObjectPointerType, GetObjectType, getObjectType)
+TYPE_QT(ObjCObjectPointerType, GetPointeeType, getPointeeType)
+void ObjCObjectPointerType_GetProtocols(MonoObject *self, Iter *it) {
+  auto *type = Self<ObjCObjectPointerType>(self);
+  PtrArray(it, type->qual_begin(), type->qual_end());
+}
+MArrayStorage ObjCObjectPointerType_GetTypeArgs(MonoObject *self) { return TypeArgs(Self<ObjCObjectPointerType>(self)->getTypeArgs()); }
+TYPE_QT(ObjCObjectType, GetBaseType, getBaseType)
+TYPE_PTR(ObjCObjectType, GetInterface, getInterface)
+TYPE_VAL(ObjCObjectType, GetNumProtocols, getNumProtocols, uint32_t)
+void ObjCObjectType_GetProtocols(MonoObject *self, Iter *it) {
+  auto *type = Self<ObjCObjectType>(self);
+  PtrArray(it, type->qual_begin(), type->qual_end());
+}
+MArrayStorage ObjCObjectType_GetTypeArgs(MonoObject *self) { return TypeArgs(Self<ObjCObjectType>(self)->getTypeArgs()); }
+void *ObjCObjectType_StripObjCKindOfTypeAndQuals(MonoObject *self, MonoObject *context) {
+  return Opaque(Self<ObjCObjectType>(self)->stripObjCKindOfTypeAndQuals(*Self<ASTContext>(context)));
+}
+
+Selector Sel(void *self) { return Selector(*(uintptr_t *)self); }
+uint32_t Selector_GetNumArgs(void *self) { return Sel(self).getNumArgs(); }
+MonoString *Selector_GetNameForSlot(void *self, uint32_t index) { return Str(Sel(self).getNameForSlot(index)); }
+
+MonoString *AstContext_GetObjCEncoding(MonoObject *self, MonoObject *method, MonoBoolean extended) {
+  return Str(Self<ASTContext>(self)->getObjCEncodingForMethodDecl(Self<ObjCMethodDecl>(method), extended));
+}
+
+// ---- Attributes ----
+
+MonoString *Attr_ToString(MonoObject *self, MonoObject *context) {
+  std::string text;
+  llvm::raw_string_ostream stream(text);
+  Self<Attr>(self)->printPretty(stream, Self<ASTContext>(context)->getPrintingPolicy());
+  return Str(stream.str());
+}
+TYPE_VAL(ObjCMethodFamilyAttr, GetFamily, getFamily, int)
+MonoString *ObjCRuntimeNameAttr_GetMetadataName(MonoObject *self) { return Str(Self<ObjCRuntimeNameAttr>(self)->getMetadataName()); }
+
+// VersionTuple crosses as its own two words, which is the managed struct's layout.
+struct MVersion { uint64_t words[2]; };
+static_assert(sizeof(llvm::VersionTuple) == sizeof(MVersion), "VersionTuple layout");
+MVersion ToManaged(const llvm::VersionTuple &version) {
+  MVersion result;
+  std::memcpy(&result, &version, sizeof result);
+  return result;
+}
+llvm::VersionTuple Version(const MVersion &version) {
+  llvm::VersionTuple result;
+  std::memcpy((void *)&result, &version, sizeof result);
+  return result;
+}
+
+TYPE_PTR(AvailabilityAttr, GetPlatform, getPlatform)
+MVersion AvailabilityAttr_GetIntroduced(MonoObject *self) { return ToManaged(Self<AvailabilityAttr>(self)->getIntroduced()); }
+MVersion AvailabilityAttr_GetDeprecated(MonoObject *self) { return ToManaged(Self<AvailabilityAttr>(self)->getDeprecated()); }
+MVersion AvailabilityAttr_GetObsoleted(MonoObject *self) { return ToManaged(Self<AvailabilityAttr>(self)->getObsoleted()); }
+TYPE_VAL(AvailabilityAttr, GetUnavailable, getUnavailable, MonoBoolean)
+MonoString *AvailabilityAttr_GetMessage(MonoObject *self) { return Str(Self<AvailabilityAttr>(self)->getMessage()); }
+
+MonoBoolean VersionTuple_GetIsEmpty(MVersion *self) { return Version(*self).empty(); }
+uint32_t VersionTuple_GetMajor(MVersion *self) { return Version(*self).getMajor(); }
+MonoBoolean Component(llvm::Optional<unsigned> component, uint32_t *value) {
+  *value = component.getValueOr(0);
+  return component.hasValue();
+}
+MonoBoolean VersionTuple_GetMinor(MVersion *self, uint32_t *value) { return Component(Version(*self).getMinor(), value); }
+MonoBoolean VersionTuple_GetSubminor(MVersion *self, uint32_t *value) { return Component(Version(*self).getSubminor(), value); }
+MonoBoolean VersionTuple_GetBuild(MVersion *self, uint32_t *value) { return Component(Version(*self).getBuild(), value); }
+MonoString *VersionTuple_ToString(MVersion *self) { return Str(Version(*self).getAsString()); }
+MonoBoolean VersionTuple_TryParse(MonoString *text, MVersion *result) {
+  llvm::VersionTuple version;
+  // tryParse reports failure with true.
+  if (version.tryParse(Utf8(text)))
+    return false;
+  *result = ToManaged(version);
+  return true;
+}
+MonoBoolean VersionTuple_op_Equality(MVersion x, MVersion y) { return Version(x) == Version(y); }
+MonoBoolean VersionTuple_op_Inequality(MVersion x, MVersion y) { return Version(x) != Version(y); }
+MonoBoolean VersionTuple_op_LessThan(MVersion x, MVersion y) { return Version(x) < Version(y); }
+MonoBoolean VersionTuple_op_GreaterThan(MVersion x, MVersion y) { return Version(x) > Version(y); }
+MonoBoolean VersionTuple_op_LessThanOrEqual(MVersion x, MVersion y) { return Version(x) <= Version(y); }
+MonoBoolean VersionTuple_op_GreaterThanOrEqual(MVersion x, MVersion y) { return Version(x) >= Version(y); }
+
+// ---- Identifiers and modules ----
+
+TYPE_VAL(IdentifierInfo, GetTokenID, getTokenID, int)
+TYPE_VAL(IdentifierInfo, GetPPKeywordID, getPPKeywordID, int)
+TYPE_VAL(IdentifierInfo, GetObjCKeywordID, getObjCKeywordID, int)
+MonoString *IdentifierInfo_GetName(MonoObject *self) { return Str(Self<IdentifierInfo>(self)->getName()); }
+
+TYPE_VAL(Module, GetIsAvailable, isAvailable, MonoBoolean)
+TYPE_VAL(Module, GetIsSubmodule, isSubModule, MonoBoolean)
+TYPE_VAL(Module, GetIsPartOfFramework, isPartOfFramework, MonoBoolean)
+TYPE_VAL(Module, GetIsSubFramework, isSubFramework, MonoBoolean)
+TYPE_PTR(Module, GetTopLevelModule, getTopLevelModule)
+MonoString *Module_GetName(MonoObject *self) { return Str(Self<Module>(self)->Name); }
+MonoString *Module_GetFullModuleName(MonoObject *self) { return Str(Self<Module>(self)->getFullModuleName()); }
+void *Module_GetParent(MonoObject *self) { return Self<Module>(self)->Parent; }
+void Module_GetSubModules(MonoObject *self, Iter *it) {
+  auto *module = Self<Module>(self);
+  PtrArray(it, &*module->submodule_begin(), &*module->submodule_begin() + (module->submodule_end() - module->submodule_begin()));
+}
+
 struct Registration { const char *name; const void *method; };
 
 const Registration registrations[] = {
@@ -647,6 +781,22 @@ const Registration registrations[] = {
     REG("Clang.Ast", UnaryExprOrTypeTraitExpr, GetArgumentExpr),
     REG("Clang.Ast", UnaryExprOrTypeTraitExpr, GetArgumentType),
     REG("Clang.Ast", UnaryExprOrTypeTraitExpr, GetTypeOfArgument),
+    REG("Clang.Ast", ObjCMethodDecl, GetSelector), REG("Clang.Ast", ObjCMethodDecl, GetReturnType),
+    REG("Clang.Ast", ObjCInterfaceDecl, GetSuperClass), REG("Clang.Ast", ObjCInterfaceDecl, GetProtocols),
+    REG("Clang.Ast", ObjCCategoryDecl, GetClassInterface), REG("Clang.Ast", ObjCCategoryDecl, GetProtocols),
+    REG("Clang.Ast", ObjCProtocolDecl, GetIsDefinition), REG("Clang.Ast", ObjCProtocolDecl, GetProtocols),
+    REG("Clang.Ast", ObjCPropertyDecl, GetType), REG("Clang.Ast", ObjCPropertyDecl, GetPropertyAttributes), REG("Clang.Ast", ObjCPropertyDecl, GetPropertyAttributesAsWritten), REG("Clang.Ast", ObjCPropertyDecl, GetSetterKind), REG("Clang.Ast", ObjCPropertyDecl, GetPropertyImplementation), REG("Clang.Ast", ObjCPropertyDecl, GetGetterMethodDecl), REG("Clang.Ast", ObjCPropertyDecl, GetSetterMethodDecl),
+    REG("Clang.Ast", ObjCObjectPointerType, GetInterfaceDecl), REG("Clang.Ast", ObjCObjectPointerType, GetInterfaceType), REG("Clang.Ast", ObjCObjectPointerType, GetObjectType), REG("Clang.Ast", ObjCObjectPointerType, GetPointeeType), REG("Clang.Ast", ObjCObjectPointerType, GetProtocols), REG("Clang.Ast", ObjCObjectPointerType, GetTypeArgs),
+    REG("Clang.Ast", ObjCObjectType, GetBaseType), REG("Clang.Ast", ObjCObjectType, GetInterface), REG("Clang.Ast", ObjCObjectType, GetNumProtocols), REG("Clang.Ast", ObjCObjectType, GetProtocols), REG("Clang.Ast", ObjCObjectType, GetTypeArgs), REG("Clang.Ast", ObjCObjectType, StripObjCKindOfTypeAndQuals),
+    REG("Clang.Ast", Selector, GetNumArgs), REG("Clang.Ast", Selector, GetNameForSlot),
+    REG("Clang.Ast", AstContext, GetObjCEncoding),
+    REG("Clang.Ast", Attr, ToString),
+    REG("Clang.Ast", ObjCMethodFamilyAttr, GetFamily),
+    REG("Clang.Ast", ObjCRuntimeNameAttr, GetMetadataName),
+    REG("Clang.Ast", AvailabilityAttr, GetPlatform), REG("Clang.Ast", AvailabilityAttr, GetIntroduced), REG("Clang.Ast", AvailabilityAttr, GetDeprecated), REG("Clang.Ast", AvailabilityAttr, GetObsoleted), REG("Clang.Ast", AvailabilityAttr, GetUnavailable), REG("Clang.Ast", AvailabilityAttr, GetMessage),
+    REG("Clang.Ast", Module, GetIsAvailable), REG("Clang.Ast", Module, GetIsSubmodule), REG("Clang.Ast", Module, GetIsPartOfFramework), REG("Clang.Ast", Module, GetIsSubFramework), REG("Clang.Ast", Module, GetTopLevelModule), REG("Clang.Ast", Module, GetName), REG("Clang.Ast", Module, GetFullModuleName), REG("Clang.Ast", Module, GetParent), REG("Clang.Ast", Module, GetSubModules),
+    REG("Clang", VersionTuple, GetIsEmpty), REG("Clang", VersionTuple, GetMajor), REG("Clang", VersionTuple, GetMinor), REG("Clang", VersionTuple, GetSubminor), REG("Clang", VersionTuple, GetBuild), REG("Clang", VersionTuple, ToString), REG("Clang", VersionTuple, TryParse), REG("Clang", VersionTuple, op_Equality), REG("Clang", VersionTuple, op_Inequality), REG("Clang", VersionTuple, op_LessThan), REG("Clang", VersionTuple, op_GreaterThan), REG("Clang", VersionTuple, op_LessThanOrEqual), REG("Clang", VersionTuple, op_GreaterThanOrEqual),
+    REG("Clang", IdentifierInfo, GetTokenID), REG("Clang", IdentifierInfo, GetPPKeywordID), REG("Clang", IdentifierInfo, GetObjCKeywordID), REG("Clang", IdentifierInfo, GetName),
 };
 
 } // namespace

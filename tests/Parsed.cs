@@ -2,7 +2,9 @@
 // wrapper header, with the AST also written to a file that AstReader reads back.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Clang;
 using Clang.Ast;
 using Xunit;
@@ -45,6 +47,26 @@ enum Big { BigValue = 0xFFFFFFFFu };
                 tu.Accept(new Recorder(Visits));
             };
             Status = driver.Run(headers, new[] { "-x", "c" });
+        }
+
+        /// <summary>
+        /// Parses a header in a child process (the example program, with --ast-out) and reads the
+        /// AST file back here; returns the loaded translation unit and the example's listing.
+        /// </summary>
+        public static TranslationUnitDecl Load(string header, out string listing, params string[] clangArgs)
+        {
+            var ast = Path.ChangeExtension(header, "ast");
+            var example = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Example.exe");
+            var arguments = string.Join(" ", new[] { example, "--ast-out", ast, header, "--" }.Concat(clangArgs).Select(a => "\"" + a + "\""));
+            var start = new ProcessStartInfo("mono", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var process = Process.Start(start)) {
+                listing = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+            }
+            TranslationUnitDecl loaded = null;
+            Assert.True(new AstReader { TranslationUnitParsed = tu => loaded = tu }.Load(ast));
+            return loaded;
         }
 
         public static string Write(string name, string text)
