@@ -14,6 +14,8 @@ namespace Clang.Tests
         {
             var describe = Find<FunctionDecl>("describe");
             Assert.True(describe.IsVariadic);
+            Assert.True(describe.IsExternC);
+            Assert.Equal(LanguageLinkage.CLanguageLinkage, describe.LanguageLinkage);
             Assert.Equal(StorageClass.None, describe.StorageClass);
             Assert.Equal("int", describe.ReturnQualType.ToString());
             var parameters = describe.Parameters.ToList();
