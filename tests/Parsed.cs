@@ -40,6 +40,10 @@ struct Pair { const char *name; volatile unsigned long long big; int values[4]; 
 enum Literals { Letter = 'A', Truncated = (int)2.5, Sum = (40 + 2), Negative = -5, Size = (int)sizeof(int) };
 enum Big { BigValue = 0xFFFFFFFFu };
 "),
+                Write("attrs.h", @"__attribute__((deprecated(""old""))) int legacy(const char *format, ...) __attribute__((format(printf, 1, 2), nothrow));
+typedef struct __attribute__((aligned(8))) Tagged { int value __attribute__((packed)); } Tagged;
+enum Mode { ModeA = 1 << 4, ModeB = ModeA * 2 };
+"),
             };
             var driver = new Driver { GenerateTopLevelWrapperHeader = true, AstOutputPath = AstPath };
             driver.TranslationUnitParsed = tu => {
