@@ -26,18 +26,37 @@ namespace Clang.Tests
         [Fact]
         public void AstFileLoadsUnitBeforeTranslationUnit()
         {
+            Assert.True(new FileInfo(Parsed.AstPath).Length > 0);
+            Parsed.Load(Parsed.Write("again.h", File.ReadAllText(Path.Combine(Parsed.Dir, "a.h"))), out var listing, "-x", "c");
             var events = new System.Collections.Generic.List<string>();
             TranslationUnitDecl loaded = null;
             var reader = new AstReader {
                 AstUnitParsed = unit => events.Add("unit " + (unit.AstContext != null && unit.Preprocessor != null)),
                 TranslationUnitParsed = tu => { events.Add("tu"); loaded = tu; },
             };
-            Assert.True(reader.Load(Parsed.AstPath));
+            Assert.True(reader.Load(Path.Combine(Parsed.Dir, "again.ast")));
             Assert.Equal(new[] { "unit True", "tu" }, events);
-            var names = loaded.Decls.OfType<NamedDecl>().Select(d => d.Name).Where(n => n != null).ToList();
-            var parsedNames = Parsed.C.Decls.OfType<NamedDecl>().Select(d => d.Name).Where(n => n != null).ToList();
-            Assert.Equal(parsedNames, names);
-            Assert.Contains("add", names);
+            var names = loaded.Decls.Where(d => d.TryGetPresumedLoc(out _)).Select(d => ((NamedDecl)d).Name);
+            Assert.Equal(new[] { "Point", "add" }, names);
+            Assert.StartsWith("RecordDecl Point " + Path.Combine(Parsed.Dir, "again.h") + ":1:8", listing);
+        }
+
+        [Fact]
+        public void OwningModuleOfADeclarationFromAModule()
+        {
+            var measure = (FunctionDecl)Parsed.C.Decls.First().TranslationUnit.Lookup("measure");
+            Assert.Null(measure.OwningModule);
+            var width = ((TypedefType)measure.ReturnQualType.Type).Decl;
+            var box = width.OwningModule;
+            Assert.Equal("Box", box.Name);
+            Assert.Equal("Shapes.Box", box.FullName);
+            Assert.True(box.IsSubmodule);
+            Assert.True(box.IsAvailable);
+            Assert.False(box.IsPartOfFramework);
+            var shapes = box.Parent;
+            Assert.Same(shapes, box.TopLevelModule);
+            Assert.False(shapes.IsSubmodule);
+            Assert.Equal(new[] { box }, shapes.SubModules);
         }
 
         [Fact]

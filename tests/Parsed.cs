@@ -40,6 +40,7 @@ struct Pair { const char *name; volatile unsigned long long big; int values[4]; 
 enum Literals { Letter = 'A', Truncated = (int)2.5, Sum = (40 + 2), Negative = -5, Size = (int)sizeof(int) };
 enum Big { BigValue = 0xFFFFFFFFu };
 "),
+                Write("measure.h", "#include <Shapes/box.h>\nWidth measure(void);\n"),
                 Write("attrs.h", @"__attribute__((deprecated(""old""))) int legacy(const char *format, ...) __attribute__((format(printf, 1, 2), nothrow));
 typedef struct __attribute__((aligned(8))) Tagged { int value __attribute__((packed)); } Tagged;
 enum Mode { ModeA = 1 << 4, ModeB = ModeA * 2 };
@@ -50,7 +51,12 @@ enum Mode { ModeA = 1 << 4, ModeB = ModeA * 2 };
                 C = tu;
                 tu.Accept(new Recorder(Visits));
             };
-            Status = driver.Run(headers, new[] { "-x", "c" });
+            // Width comes from a module; an AST file that imports modules does not load back
+            // (Clang's reader fails on it), so AstReader reads files the example writes.
+            Directory.CreateDirectory(Path.Combine(Dir, "mods", "Shapes"));
+            Write("mods/Shapes/module.modulemap", "module Shapes {\n  module Box { header \"box.h\" export * }\n}\n");
+            Write("mods/Shapes/box.h", "typedef int Width;\n");
+            Status = driver.Run(headers, new[] { "-x", "c", "-fmodules", "-fmodules-cache-path=" + Path.Combine(Dir, "cache"), "-I", Path.Combine(Dir, "mods") });
         }
 
         /// <summary>
