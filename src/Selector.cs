@@ -1,6 +1,7 @@
 /*
  * Wraps a native selector handle in a value type. The argument count and each slot name come from
- * native calls, and ToString joins the slot names, each followed by a colon.
+ * native calls, and ToString joins the slot names, each followed by a colon; a selector without
+ * arguments is its one name alone.
  */
 using System.Runtime.CompilerServices;
 
@@ -26,7 +27,7 @@ namespace Clang.Ast
         public override string ToString()
         {
             string name = null;
-            for (uint i = 0, c = ArgumentCount; i < c; i++)
+            for (uint i = 0, c = ArgumentCount; i < Math.Max(c, 1); i++)
             {
                 name += GetNameForSlot(i);
                 if (c > 0)

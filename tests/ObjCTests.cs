@@ -51,7 +51,7 @@ namespace Clang.Tests
         {
             var shape = Find<ObjCInterfaceDecl>(Unit, "Shape");
             var visible = Find<ObjCPropertyDecl>(shape, "visible");
-            Assert.Equal("isVisible", visible.Getter.Selector.GetNameForSlot(0));
+            Assert.Equal("isVisible", visible.Getter.Selector.ToString());
             Assert.Equal("setVisible:", visible.Setter.Selector.ToString());
             Assert.True(visible.AttributesAsWritten.HasFlag(ObjCPropertyAttributeKind.Getter));
             Assert.True(visible.Attributes.HasFlag(ObjCPropertyAttributeKind.Nonatomic));
@@ -99,6 +99,7 @@ namespace Clang.Tests
             Assert.Contains(lines, l => l.StartsWith("ObjCInterfaceDecl Shape ") && l.EndsWith("shapes.h:11:12"));
             Assert.Contains(lines, l => l.StartsWith("  ObjCPropertyDecl owner ") && l.EndsWith(" : Root *"));
             Assert.Contains("    availability macos introduced 10.9.1 deprecated 10.12 obsoleted 11 use move", lines);
+            Assert.Equal(listing, Parsed.RunExample(System.IO.Path.Combine(Parsed.Dir, "shapes.ast")));
         }
     }
 

@@ -66,17 +66,23 @@ enum Mode { ModeA = 1 << 4, ModeB = ModeA * 2 };
         public static TranslationUnitDecl Load(string header, out string listing, params string[] clangArgs)
         {
             var ast = Path.ChangeExtension(header, "ast");
-            var example = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Example.exe");
-            var arguments = string.Join(" ", new[] { example, "--ast-out", ast, header, "--" }.Concat(clangArgs).Select(a => "\"" + a + "\""));
-            var start = new ProcessStartInfo("mono", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
-            using (var process = Process.Start(start)) {
-                listing = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                Assert.Equal(0, process.ExitCode);
-            }
+            listing = RunExample(new[] { "--ast-out", ast, header, "--" }.Concat(clangArgs).ToArray());
             TranslationUnitDecl loaded = null;
             Assert.True(new AstReader { TranslationUnitParsed = tu => loaded = tu }.Load(ast));
             return loaded;
+        }
+
+        public static string RunExample(params string[] args)
+        {
+            var example = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Example.exe");
+            var arguments = string.Join(" ", new[] { example }.Concat(args).Select(a => "\"" + a + "\""));
+            var start = new ProcessStartInfo("mono", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var process = Process.Start(start)) {
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+                return output;
+            }
         }
 
         public static string Write(string name, string text)
