@@ -30,10 +30,12 @@ class Printer : AstVisitor
         var type = (decl as ValueDecl)?.QualType ?? (decl as TypedefNameDecl)?.UnderlyingQualType ??
                    (decl as ObjCPropertyDecl)?.QualType;
         Console.WriteLine($"{indent}{decl.GetType().Name} {(decl as NamedDecl)?.Name} {location}{(type != null ? " : " + type : "")}");
-        foreach (var availability in decl.Attrs.OfType<AvailabilityAttr>())
-            Console.WriteLine($"{indent}  availability {availability.Platform} introduced {availability.Introduced}" +
-                              $" deprecated {availability.Deprecated} obsoleted {availability.Obsoleted}" +
+        foreach (var availability in decl.Attrs.OfType<AvailabilityAttr>()) {
+            var versions = new[] { ("introduced", availability.Introduced), ("deprecated", availability.Deprecated),
+                                   ("obsoleted", availability.Obsoleted) }.Where(v => !v.Item2.IsEmpty);
+            Console.WriteLine($"{indent}  availability {availability.Platform}{string.Concat(versions.Select(v => $" {v.Item1} {v.Item2}"))}" +
                               $"{(availability.Unavailable ? " unavailable" : "")} {availability.Message}");
+        }
         return true;
     }
 }
