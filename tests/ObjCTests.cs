@@ -14,6 +14,7 @@ namespace Clang.Tests
 @protocol Named
 @property (nonatomic, readonly) const char *name;
 @end
+__attribute__((objc_runtime_name(""RTSized"")))
 @protocol Sized
 - (int)sizeWithScale:(float)scale offset:(int)offset;
 @end
@@ -23,13 +24,17 @@ namespace Clang.Tests
 - (void)moveToX:(int)x y:(int)y __attribute__((availability(macos,introduced=10.9.1,deprecated=10.12,obsoleted=11,message=""use move"")));
 @end
 @interface Shape (Sizing) <Sized>
+- (id)makeThing __attribute__((objc_method_family(new)));
+@property (nonatomic, strong) Root<Named> *named;
+@property (nonatomic, strong) __kindof Root *kind;
 @end
+extern Root *__weak shared;
 ";
 
         static TranslationUnitDecl tu;
         static string listing;
 
-        static TranslationUnitDecl Unit => tu ??= Parsed.Load(Parsed.Write("shapes.h", Header), out listing, "-x", "objective-c");
+        static TranslationUnitDecl Unit => tu ??= Parsed.Load(Parsed.Write("shapes.h", Header), out listing, "-x", "objective-c", "-fobjc-arc", "-fobjc-runtime=macosx-10.14");
 
         static T Find<T>(IDeclContext context, string name) where T : NamedDecl => context.Decls.OfType<T>().Single(d => d.Name == name);
 
@@ -66,6 +71,34 @@ namespace Clang.Tests
         }
 
         [Fact]
+        public void ObjectTypesProtocolsKindofAndLifetime()
+        {
+            var sizing = Find<ObjCCategoryDecl>(Unit, "Sizing");
+            var named = Assert.IsType<ObjCObjectPointerType>(Find<ObjCPropertyDecl>(sizing, "named").QualType.Type);
+            Assert.Equal(new[] { "Named" }, named.Protocols.Select(p => p.Name));
+            Assert.Equal(1u, named.ObjectType.ProtocolCount);
+            Assert.Equal("Root", named.ObjectType.Interface.Name);
+            Assert.Empty(named.TypeArgs);
+            var kind = Assert.IsType<ObjCObjectPointerType>(Find<ObjCPropertyDecl>(sizing, "kind").QualType.Type);
+            Assert.Equal("__kindof Root", kind.PointeeQualType.ToString());
+            Assert.Equal("Root", kind.ObjectType.StripObjCKindOfType(Unit.AstContext).ToString());
+
+            var shared = Find<VarDecl>(Unit, "shared");
+            Assert.Equal(ObjCLifetime.Weak, shared.QualType.Qualifiers.ObjCLifetime);
+            Assert.False(shared.QualType.Qualifiers.HasConst);
+            Assert.Equal("Root *__weak", shared.QualType.ToString());
+        }
+
+        [Fact]
+        public void ObjCAttributes()
+        {
+            var makeThing = Find<ObjCMethodDecl>(Find<ObjCCategoryDecl>(Unit, "Sizing"), "makeThing");
+            Assert.Equal(ObjCMethodFamilyAttr.FamilyKind.New, makeThing.Attrs.OfType<ObjCMethodFamilyAttr>().Single().Family);
+            var sized = Find<ObjCProtocolDecl>(Unit, "Sized");
+            Assert.Equal("RTSized", sized.Attrs.OfType<ObjCRuntimeNameAttr>().Single().MetadataName);
+        }
+
+        [Fact]
         public void MethodSelectorsAndEncodings()
         {
             var method = Find<ObjCMethodDecl>(Find<ObjCProtocolDecl>(Unit, "Sized"), "sizeWithScale:offset:");
@@ -83,6 +116,7 @@ namespace Clang.Tests
             var move = Find<ObjCMethodDecl>(Find<ObjCInterfaceDecl>(Unit, "Shape"), "moveToX:y:");
             var availability = move.Attrs.OfType<AvailabilityAttr>().Single();
             Assert.Equal("macos", availability.Platform.Name);
+            Assert.Equal(Lex.TokenKind.identifier, availability.Platform.TokenKind);
             Assert.Equal("10.9.1", availability.Introduced.ToString());
             Assert.Equal(12u, availability.Deprecated.Minor);
             Assert.Null(availability.Obsoleted.Minor);
@@ -96,7 +130,7 @@ namespace Clang.Tests
         {
             Assert.NotNull(Unit);
             var lines = listing.Split('\n');
-            Assert.Contains(lines, l => l.StartsWith("ObjCInterfaceDecl Shape ") && l.EndsWith("shapes.h:11:12"));
+            Assert.Contains(lines, l => l.StartsWith("ObjCInterfaceDecl Shape ") && l.EndsWith("shapes.h:12:12"));
             Assert.Contains(lines, l => l.StartsWith("  ObjCPropertyDecl owner ") && l.EndsWith(" : Root *"));
             Assert.Contains("    availability macos introduced 10.9.1 deprecated 10.12 obsoleted 11 use move", lines);
             Assert.Equal(listing, Parsed.RunExample(System.IO.Path.Combine(Parsed.Dir, "shapes.ast")));
