@@ -11,6 +11,7 @@ inline namespace v1 { struct Item { int id; }; }
 namespace inner { typedef int Id; }
 }
 outer::Item make(outer::inner::Id id);
+bool ready(bool flag);
 ";
 
         [Fact]
@@ -36,6 +37,11 @@ outer::Item make(outer::inner::Id id);
             Assert.Equal("inner", parameter.Qualifier.Namespace.Name);
             Assert.Same(outer, parameter.Qualifier.Prefix.Namespace);
             Assert.False(parameter.Qualifier.IsDependent);
+
+            // The context's printing policy is C++'s; the plain text uses Clang's default policy.
+            var flag = ((FunctionDecl)tu.Lookup("ready")).Parameters.Single().QualType;
+            Assert.Equal("bool", flag.ToString(tu.AstContext));
+            Assert.Equal("_Bool", flag.ToString());
         }
     }
 }

@@ -23,7 +23,8 @@ namespace Clang.Tests
                 if (decl is ValueDecl value && value.QualType.Type != null)
                     Kinds.Add(value.QualType.Type.Kind);
                 if (decl is FunctionDecl function)
-                    Kinds.UnionWith(function.Parameters.Select(p => (Enum)p.Kind));
+                    foreach (var parameter in function.Parameters)
+                        Kinds.UnionWith(new Enum[] { parameter.Kind, parameter.QualType.Type.Kind });
                 if (decl is EnumConstantDecl constant && constant.InitExpr != null)
                     Kinds.Add(constant.InitExpr.Kind);
             }

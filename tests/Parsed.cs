@@ -36,7 +36,7 @@ namespace Clang.Tests
                 Write("types.h", @"typedef int Count;
 typedef void (*Callback)(int code, const char *message);
 int describe(const char *name, int values[4], Callback callback, Count count, ...);
-struct Pair { const char *name; volatile unsigned long long big; int values[4]; };
+struct Pair { const char *_Nonnull name; volatile unsigned long long big; int values[4]; };
 enum Literals { Letter = 'A', Truncated = (int)2.5, Sum = (40 + 2), Negative = -5, Size = (int)sizeof(int) };
 enum Big { BigValue = 0xFFFFFFFFu };
 "),

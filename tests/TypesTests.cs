@@ -29,12 +29,14 @@ namespace Clang.Tests
             Assert.Equal("int[4]", values.OriginalQualType.ToString());
             Assert.Equal("void (*)(int, const char *)", parameters[2].QualType.CanonicalQualType.ToString());
             var callback = (TypedefType)parameters[2].QualType.Type;
+            Assert.IsType<PointerType>(callback.UnqualifiedDesugaredType);
             Assert.Equal("Callback", callback.Decl.Name);
             var count = (TypedefType)parameters[3].QualType.Type;
             Assert.Equal(BuiltinTypeKind.Int, ((BuiltinType)count.Decl.UnderlyingQualType.Type).BuiltinKind);
 
             var prototype = (FunctionProtoType)describe.QualType.Type;
             Assert.True(prototype.IsVariadic);
+            Assert.Equal(CallingConvention.C, prototype.CallingConvention);
             Assert.Equal(4u, prototype.ParameterCount);
             Assert.Equal("const char *", prototype.ParameterQualTypes.First().ToString());
         }
@@ -45,6 +47,11 @@ namespace Clang.Tests
             var pair = Find<RecordDecl>("Pair");
             var fields = pair.Fields.ToList();
             Assert.Equal(new[] { "name", "big", "values" }, fields.Select(f => f.Name));
+            var context = Parsed.C.Decls.First().TranslationUnit.AstContext;
+            Assert.Equal(NullabilityKind.NonNull, fields[0].QualType.Type.GetNullability(context));
+            Assert.Equal(NullabilityKind.Unspecified, fields[1].QualType.Type.GetNullability(context));
+            Assert.True(fields[0].QualType.Type.CanHaveNullability);
+            Assert.False(fields[1].QualType.Type.CanHaveNullability);
             Assert.Equal("volatile unsigned long long", fields[1].QualType.ToString());
             Assert.True(fields[1].QualType.Qualifiers.HasVolatile);
             Assert.Equal(BuiltinTypeKind.ULongLong, ((BuiltinType)fields[1].QualType.Type).BuiltinKind);
