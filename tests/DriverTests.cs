@@ -107,6 +107,11 @@ namespace Clang.Tests
             var garbage = Parsed.Write("garbage.ast", "not an AST file");
             Assert.False(new AstReader().Load(garbage));
             Assert.False(new AstReader().Load(Path.Combine(Parsed.Dir, "missing.ast")));
+
+            // A header with an error still gives its declarations, and the run reports the error.
+            var listing = Parsed.RunExample(out var status, Parsed.Write("broken.h", "int fine(void);\nint broken(;\n"), "--", "-x", "c");
+            Assert.NotEqual(0, status);
+            Assert.StartsWith("FunctionDecl fine ", listing);
         }
     }
 }

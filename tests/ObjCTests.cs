@@ -133,7 +133,8 @@ extern Root *__weak shared;
             Assert.Contains(lines, l => l.StartsWith("ObjCInterfaceDecl Shape ") && l.EndsWith("shapes.h:12:12"));
             Assert.Contains(lines, l => l.StartsWith("  ObjCPropertyDecl owner ") && l.EndsWith(" : Root *"));
             Assert.Contains("    availability macos introduced 10.9.1 deprecated 10.12 obsoleted 11 use move", lines);
-            Assert.Equal(listing, Parsed.RunExample(System.IO.Path.Combine(Parsed.Dir, "shapes.ast")));
+            Assert.Equal(listing, Parsed.RunExample(out var exitCode, System.IO.Path.Combine(Parsed.Dir, "shapes.ast")));
+            Assert.Equal(0, exitCode);
         }
     }
 

@@ -66,13 +66,14 @@ enum Mode { ModeA = 1 << 4, ModeB = ModeA * 2 };
         public static TranslationUnitDecl Load(string header, out string listing, params string[] clangArgs)
         {
             var ast = Path.ChangeExtension(header, "ast");
-            listing = RunExample(new[] { "--ast-out", ast, header, "--" }.Concat(clangArgs).ToArray());
+            listing = RunExample(out var exitCode, new[] { "--ast-out", ast, header, "--" }.Concat(clangArgs).ToArray());
+            Assert.Equal(0, exitCode);
             TranslationUnitDecl loaded = null;
             Assert.True(new AstReader { TranslationUnitParsed = tu => loaded = tu }.Load(ast));
             return loaded;
         }
 
-        public static string RunExample(params string[] args)
+        public static string RunExample(out int exitCode, params string[] args)
         {
             var example = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Example.exe");
             var arguments = string.Join(" ", new[] { example }.Concat(args).Select(a => "\"" + a + "\""));
@@ -80,7 +81,7 @@ enum Mode { ModeA = 1 << 4, ModeB = ModeA * 2 };
             using (var process = Process.Start(start)) {
                 var output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
-                Assert.Equal(0, process.ExitCode);
+                exitCode = process.ExitCode;
                 return output;
             }
         }
