@@ -136,7 +136,7 @@ std::vector<std::unique_ptr<ASTUnit>> &Units() {
 
 // ---- Driver and AstReader ----
 
-int Driver_RunInternal(MonoObject *self, MonoArray *args, MonoString *astOutputPath, MonoObject *) {
+int Run(MonoObject *self, MonoArray *args, MonoString *astOutputPath, MonoObject *&exception) {
   std::vector<std::string> storage;
   for (uintptr_t i = 0, n = mono_array_length(args); i < n; i++)
     storage.push_back(Utf8(mono_array_get(args, MonoString *, i)));
@@ -155,7 +155,6 @@ int Driver_RunInternal(MonoObject *self, MonoArray *args, MonoString *astOutputP
   std::vector<std::unique_ptr<ASTUnit>> units;
   int status = tool.buildASTs(units);
   MonoMethod *handler = FindMethod(self, "Clang.Driver:HandleTranslationUnit(intptr)");
-  MonoObject *exception = nullptr;
   std::string output = Utf8(astOutputPath);
   for (auto &unit : units) {
     if (unit->getDiagnostics().hasErrorOccurred())
@@ -169,6 +168,13 @@ int Driver_RunInternal(MonoObject *self, MonoArray *args, MonoString *astOutputP
     if (exception)
       break;
   }
+  return status;
+}
+
+// A managed exception from the handler is raised once Clang's objects are gone.
+int Driver_RunInternal(MonoObject *self, MonoArray *args, MonoString *astOutputPath, MonoObject *) {
+  MonoObject *exception = nullptr;
+  int status = Run(self, args, astOutputPath, exception);
   if (exception)
     mono_raise_exception((MonoException *)exception);
   return status;

@@ -85,6 +85,19 @@ namespace Clang.Tests
             Assert.Equal(Path.Combine(Parsed.Dir, "a.h"), loc.FileName);
             Assert.Equal(2u, loc.Line);
             Assert.Equal(5u, loc.Column);
+
+            var sourceManager = add.TranslationUnit.AstContext.SourceManager;
+            var full = add.FullSourceLoc;
+            Assert.False(full.IsInSystemHeader);
+            Assert.False(sourceManager.IsInSystemHeader(add.Location));
+            Assert.Equal(full.FileID, full.SpellingLoc.FileID);
+            Assert.Equal(full.FileID, full.ExpansionLoc.FileID);
+            Assert.NotEqual(full.FileID, sourceManager.MainFileID);
+            Assert.Equal(add.Location, sourceManager.TranslateLineCol(full.FileID, 2, 5));
+            Assert.Equal(sourceManager.TranslateLineCol(full.FileID, 2, 1), add.SourceRange.Begin);
+            Assert.Equal(36u, sourceManager.GetFileOffset(add.Location));
+            Assert.Equal("add(int a, int b);\n", sourceManager.GetBuffer(full.FileID, add.Location));
+            Assert.StartsWith("struct Point", sourceManager.GetBuffer(full.FileID));
             try {
                 Blacklist.AllowedDirectories.Add(Parsed.Dir);
                 Assert.False(Blacklist.Contains(add));

@@ -107,6 +107,8 @@ extern Root *__weak shared;
             Assert.Equal("offset", method.Selector.GetNameForSlot(1));
             Assert.Equal("int", method.ReturnQualType.ToString());
             var context = Unit.AstContext;
+            Assert.Equal("id", context.ObjCIdDecl.Name);
+            Assert.Equal("SEL", context.ObjCSelDecl.Name);
             Assert.Equal("i24@0:8f16i20", context.GetObjCEncoding(method, false));
         }
 

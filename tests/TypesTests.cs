@@ -48,6 +48,8 @@ namespace Clang.Tests
             var fields = pair.Fields.ToList();
             Assert.Equal(new[] { "name", "big", "values" }, fields.Select(f => f.Name));
             var context = Parsed.C.Decls.First().TranslationUnit.AstContext;
+            Assert.Equal(BuiltinTypeKind.ULong, ((BuiltinType)context.SizeType).BuiltinKind);
+            Assert.Equal(BuiltinTypeKind.Long, ((BuiltinType)context.PointerDiffType).BuiltinKind);
             Assert.Equal(NullabilityKind.NonNull, fields[0].QualType.Type.GetNullability(context));
             Assert.Equal(NullabilityKind.Unspecified, fields[1].QualType.Type.GetNullability(context));
             Assert.True(fields[0].QualType.Type.CanHaveNullability);
