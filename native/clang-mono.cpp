@@ -181,16 +181,17 @@ int Driver_RunInternal(MonoObject *self, MonoArray *args, MonoString *astOutputP
 }
 
 MonoBoolean AstReader_LoadInternal(MonoObject *self, MonoString *astPath) {
-  IntrusiveRefCntPtr<DiagnosticsEngine> diagnostics =
-      CompilerInstance::createDiagnostics(new DiagnosticOptions());
-  auto unit = ASTUnit::LoadFromASTFile(Utf8(astPath), RawPCHContainerReader(), ASTUnit::LoadEverything,
-                                       diagnostics, FileSystemOptions(), false, false,
-                                       CaptureDiagsKind::None, true);
-  if (!unit)
-    return false;
-  void *context = &unit->getASTContext();
-  void *preprocessor = &unit->getPreprocessor();
-  Units().push_back(std::move(unit));
+  void *context, *preprocessor;
+  {
+    auto unit = ASTUnit::LoadFromASTFile(Utf8(astPath), RawPCHContainerReader(), ASTUnit::LoadEverything,
+                                         CompilerInstance::createDiagnostics(new DiagnosticOptions()),
+                                         FileSystemOptions(), false, false, CaptureDiagsKind::None, true);
+    if (!unit)
+      return false;
+    context = &unit->getASTContext();
+    preprocessor = &unit->getPreprocessor();
+    Units().push_back(std::move(unit));
+  }
   MonoMethod *handler = FindMethod(self, "Clang.Ast.AstReader:HandleAstUnit(intptr,intptr)");
   void *params[] = {&context, &preprocessor};
   MonoObject *exception = nullptr;
