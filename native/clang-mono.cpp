@@ -107,8 +107,6 @@ template <typename P> void PtrArray(Iter *it, P *const *begin, P *const *end) {
   it->end = (void *)end;
   it->next = PtrArrayNext;
   it->getValue = PtrArrayValue;
-  if (begin == end)
-    it->current = it->end = nullptr;
 }
 
 int DeclChainNext(Iter *it) {
@@ -249,12 +247,12 @@ void *TranslationUnitDecl_GetAstContext(MonoObject *self) {
 
 // ---- AstContext ----
 
-void *Ctx_GetSourceManager(MonoObject *self) { return &Self<ASTContext>(self)->getSourceManager(); }
-void *Ctx_GetTranslationUnitDecl(MonoObject *self) {
+void *AstContext_GetSourceManager(MonoObject *self) { return &Self<ASTContext>(self)->getSourceManager(); }
+void *AstContext_GetTranslationUnitDecl(MonoObject *self) {
   return Self<ASTContext>(self)->getTranslationUnitDecl();
 }
 #define CTX_TYPE(Name, Getter) \
-  void *Ctx_##Name(MonoObject *self) { return (void *)Self<ASTContext>(self)->Getter().getTypePtrOrNull(); }
+  void *AstContext_##Name(MonoObject *self) { return (void *)Self<ASTContext>(self)->Getter().getTypePtrOrNull(); }
 CTX_TYPE(GetObjCInstanceType, getObjCInstanceType)
 CTX_TYPE(GetObjCNSStringType, getObjCNSStringType)
 CTX_TYPE(GetIntPtrType, getIntPtrType)
@@ -265,38 +263,38 @@ CTX_TYPE(GetProcessIDType, getProcessIDType)
 CTX_TYPE(GetIntMaxType, getIntMaxType)
 CTX_TYPE(GetUIntMaxType, getUIntMaxType)
 CTX_TYPE(GetWideCharType, getWideCharType)
-void *Ctx_GetObjCIdDecl(MonoObject *self) { return Self<ASTContext>(self)->getObjCIdDecl(); }
-void *Ctx_GetObjCSelDecl(MonoObject *self) { return Self<ASTContext>(self)->getObjCSelDecl(); }
-void *Ctx_GetObjCClassDecl(MonoObject *self) { return Self<ASTContext>(self)->getObjCClassDecl(); }
-void *Ctx_GetObjCProtocolDecl(MonoObject *self) { return Self<ASTContext>(self)->getObjCProtocolDecl(); }
+void *AstContext_GetObjCIdDecl(MonoObject *self) { return Self<ASTContext>(self)->getObjCIdDecl(); }
+void *AstContext_GetObjCSelDecl(MonoObject *self) { return Self<ASTContext>(self)->getObjCSelDecl(); }
+void *AstContext_GetObjCClassDecl(MonoObject *self) { return Self<ASTContext>(self)->getObjCClassDecl(); }
+void *AstContext_GetObjCProtocolDecl(MonoObject *self) { return Self<ASTContext>(self)->getObjCProtocolDecl(); }
 
 // ---- Source locations ----
 
-MPresumedLoc SM_GetPresumedLoc(MonoObject *self, uint32_t loc) {
+MPresumedLoc SourceManager_GetPresumedLoc(MonoObject *self, uint32_t loc) {
   PresumedLoc p = Self<SourceManager>(self)->getPresumedLoc(Loc(loc));
   if (p.isInvalid())
     return {nullptr, 0, 0, 0};
   return {p.getFilename(), p.getLine(), p.getColumn(), Raw(p.getIncludeLoc())};
 }
-uint32_t SM_GetExpansionLoc(MonoObject *self, uint32_t loc) {
+uint32_t SourceManager_GetExpansionLoc(MonoObject *self, uint32_t loc) {
   return Raw(Self<SourceManager>(self)->getExpansionLoc(Loc(loc)));
 }
-MonoBoolean SM_IsInSystemHeader(MonoObject *self, uint32_t loc) {
+MonoBoolean SourceManager_IsInSystemHeader(MonoObject *self, uint32_t loc) {
   return Self<SourceManager>(self)->isInSystemHeader(Loc(loc));
 }
-uint32_t SM_GetFileOffset(MonoObject *self, uint32_t loc) {
+uint32_t SourceManager_GetFileOffset(MonoObject *self, uint32_t loc) {
   return Self<SourceManager>(self)->getFileOffset(Loc(loc));
 }
-int32_t SM_GetMainFileID(MonoObject *self) { return RawFID(Self<SourceManager>(self)->getMainFileID()); }
-uint32_t SM_TranslateLineCol(MonoObject *self, int32_t fid, uint32_t line, uint32_t col) {
+int32_t SourceManager_GetMainFileID(MonoObject *self) { return RawFID(Self<SourceManager>(self)->getMainFileID()); }
+uint32_t SourceManager_TranslateLineCol(MonoObject *self, int32_t fid, uint32_t line, uint32_t col) {
   return Raw(Self<SourceManager>(self)->translateLineCol(FID(fid), line, col));
 }
-MonoString *SM_GetBuffer(MonoObject *self, int32_t fid) {
+MonoString *SourceManager_GetBuffer(MonoObject *self, int32_t fid) {
   bool invalid = false;
   llvm::StringRef data = Self<SourceManager>(self)->getBufferData(FID(fid), &invalid);
   return invalid ? nullptr : Str(data);
 }
-MonoString *SM_GetBufferAtSourceLocation(MonoObject *self, int32_t fid, uint32_t loc) {
+MonoString *SourceManager_GetBufferAtSourceLocation(MonoObject *self, int32_t fid, uint32_t loc) {
   SourceManager *sm = Self<SourceManager>(self);
   bool invalid = false;
   llvm::StringRef data = sm->getBufferData(FID(fid), &invalid);
@@ -304,15 +302,15 @@ MonoString *SM_GetBufferAtSourceLocation(MonoObject *self, int32_t fid, uint32_t
 }
 
 FullSourceLoc Full(MFullSourceLoc *self) { return FullSourceLoc(Loc(self->loc), *self->sm); }
-int32_t FSL_GetFileID(MFullSourceLoc *self) { return RawFID(Full(self).getFileID()); }
-void FSL_GetExpansionLoc(MFullSourceLoc *self, MFullSourceLoc *result) {
+int32_t FullSourceLoc_GetFileID(MFullSourceLoc *self) { return RawFID(Full(self).getFileID()); }
+void FullSourceLoc_GetExpansionLoc(MFullSourceLoc *self, MFullSourceLoc *result) {
   *result = {Raw(Full(self).getExpansionLoc()), self->sm};
 }
-void FSL_GetSpellingLoc(MFullSourceLoc *self, MFullSourceLoc *result) {
+void FullSourceLoc_GetSpellingLoc(MFullSourceLoc *self, MFullSourceLoc *result) {
   *result = {Raw(Full(self).getSpellingLoc()), self->sm};
 }
-MonoBoolean FSL_GetIsInSystemHeader(MFullSourceLoc *self) { return Full(self).isInSystemHeader(); }
-void FSL_Dump(MFullSourceLoc *self) { Full(self).dump(); }
+MonoBoolean FullSourceLoc_GetIsInSystemHeader(MFullSourceLoc *self) { return Full(self).isInSystemHeader(); }
+void FullSourceLoc_Dump(MFullSourceLoc *self) { Full(self).dump(); }
 
 MonoString *PresumedLoc_GetFileName(MPresumedLoc *self) { return StrOrNull(self->filename); }
 
@@ -416,7 +414,7 @@ const void *QualType_GetType(void *self) { return QT(self).getTypePtrOrNull(); }
 uint32_t QualType_GetQualifiers(void *self) { return Repack(QT(self).getQualifiers()); }
 uint32_t QualType_GetLocalQualifiers(void *self) { return Repack(QT(self).getLocalQualifiers()); }
 MonoString *QualType_ToString(void *self) { return Str(QT(self).getAsString()); }
-MonoString *QualType_ToStringWithPolicy(void *self, MonoObject *context) {
+MonoString *QualType_ToStringWithPrintingPolicyFromASTContext(void *self, MonoObject *context) {
   return Str(QT(self).getAsString(Self<ASTContext>(context)->getPrintingPolicy()));
 }
 
@@ -680,59 +678,38 @@ MonoString *Module_GetFullModuleName(MonoObject *self) { return Str(Self<Module>
 void *Module_GetParent(MonoObject *self) { return Self<Module>(self)->Parent; }
 void Module_GetSubModules(MonoObject *self, Iter *it) {
   auto *module = Self<Module>(self);
-  PtrArray(it, &*module->submodule_begin(), &*module->submodule_begin() + (module->submodule_end() - module->submodule_begin()));
+  auto begin = module->submodule_begin(), end = module->submodule_end();
+  if (begin != end)
+    PtrArray(it, &*begin, &*begin + (end - begin));
 }
 
 struct Registration { const char *name; const void *method; };
 
 const Registration registrations[] = {
-    {"Clang.Driver::RunInternal", (void *)Driver_RunInternal},
-    {"Clang.Ast.AstReader::LoadInternal", (void *)AstReader_LoadInternal},
-    {"Clang.Ast.Decl::GetKind", (void *)Decl_GetKind},
-    {"Clang.Ast.Type::GetTypeClass", (void *)Type_GetTypeClass},
-    {"Clang.Ast.Stmt::GetStmtClass", (void *)Stmt_GetStmtClass},
-    {"Clang.Ast.Attr::GetKind", (void *)Attr_GetKind},
-    {"Clang.Ast.Decl::GetTranslationUnitDecl", (void *)Decl_GetTranslationUnitDecl},
-    {"Clang.Ast.Decl::GetLocation", (void *)Decl_GetLocation},
-    {"Clang.Ast.Decl::GetSourceRange", (void *)Decl_GetSourceRange},
-    {"Clang.Ast.Decl::GetFullSourceLoc", (void *)Decl_GetFullSourceLoc},
-    {"Clang.Ast.Decl::GetOwningModule", (void *)Decl_GetOwningModule},
-    {"Clang.Ast.Decl::GetAttrs", (void *)Decl_GetAttrs},
-    {"Clang.Ast.Decl::DeclContext_GetParent", (void *)Decl_DeclContext_GetParent},
-    {"Clang.Ast.Decl::DeclContext_GetDecls", (void *)Decl_DeclContext_GetDecls},
-    {"Clang.Ast.NamedDecl::GetName", (void *)NamedDecl_GetName},
-    {"Clang.Ast.TranslationUnitDecl::GetAstContext", (void *)TranslationUnitDecl_GetAstContext},
-    {"Clang.Ast.AstContext::GetSourceManager", (void *)Ctx_GetSourceManager},
-    {"Clang.Ast.AstContext::GetTranslationUnitDecl", (void *)Ctx_GetTranslationUnitDecl},
-    {"Clang.Ast.AstContext::GetObjCInstanceType", (void *)Ctx_GetObjCInstanceType},
-    {"Clang.Ast.AstContext::GetObjCNSStringType", (void *)Ctx_GetObjCNSStringType},
-    {"Clang.Ast.AstContext::GetIntPtrType", (void *)Ctx_GetIntPtrType},
-    {"Clang.Ast.AstContext::GetUIntPtrType", (void *)Ctx_GetUIntPtrType},
-    {"Clang.Ast.AstContext::GetPointerDiffType", (void *)Ctx_GetPointerDiffType},
-    {"Clang.Ast.AstContext::GetSizeType", (void *)Ctx_GetSizeType},
-    {"Clang.Ast.AstContext::GetProcessIDType", (void *)Ctx_GetProcessIDType},
-    {"Clang.Ast.AstContext::GetIntMaxType", (void *)Ctx_GetIntMaxType},
-    {"Clang.Ast.AstContext::GetUIntMaxType", (void *)Ctx_GetUIntMaxType},
-    {"Clang.Ast.AstContext::GetWideCharType", (void *)Ctx_GetWideCharType},
-    {"Clang.Ast.AstContext::GetObjCIdDecl", (void *)Ctx_GetObjCIdDecl},
-    {"Clang.Ast.AstContext::GetObjCSelDecl", (void *)Ctx_GetObjCSelDecl},
-    {"Clang.Ast.AstContext::GetObjCClassDecl", (void *)Ctx_GetObjCClassDecl},
-    {"Clang.Ast.AstContext::GetObjCProtocolDecl", (void *)Ctx_GetObjCProtocolDecl},
-    {"Clang.SourceManager::GetPresumedLoc", (void *)SM_GetPresumedLoc},
-    {"Clang.SourceManager::GetExpansionLoc", (void *)SM_GetExpansionLoc},
-    {"Clang.SourceManager::IsInSystemHeader", (void *)SM_IsInSystemHeader},
-    {"Clang.SourceManager::GetFileOffset", (void *)SM_GetFileOffset},
-    {"Clang.SourceManager::GetMainFileID", (void *)SM_GetMainFileID},
-    {"Clang.SourceManager::TranslateLineCol", (void *)SM_TranslateLineCol},
-    {"Clang.SourceManager::GetBuffer", (void *)SM_GetBuffer},
-    {"Clang.SourceManager::GetBufferAtSourceLocation", (void *)SM_GetBufferAtSourceLocation},
-    {"Clang.FullSourceLoc::GetFileID", (void *)FSL_GetFileID},
-    {"Clang.FullSourceLoc::GetExpansionLoc", (void *)FSL_GetExpansionLoc},
-    {"Clang.FullSourceLoc::GetSpellingLoc", (void *)FSL_GetSpellingLoc},
-    {"Clang.FullSourceLoc::GetIsInSystemHeader", (void *)FSL_GetIsInSystemHeader},
-    {"Clang.FullSourceLoc::Dump", (void *)FSL_Dump},
-    {"Clang.PresumedLoc::GetFileName", (void *)PresumedLoc_GetFileName},
 #define REG(Namespace, Class, Method) {Namespace "." #Class "::" #Method, (void *)Class##_##Method}
+    REG("Clang", Driver, RunInternal),
+    REG("Clang.Ast", AstReader, LoadInternal),
+    REG("Clang.Ast", Decl, GetKind),
+    REG("Clang.Ast", Type, GetTypeClass),
+    REG("Clang.Ast", Stmt, GetStmtClass),
+    REG("Clang.Ast", Attr, GetKind),
+    REG("Clang.Ast", Decl, GetTranslationUnitDecl), REG("Clang.Ast", Decl, GetLocation), REG("Clang.Ast", Decl, GetSourceRange),
+    REG("Clang.Ast", Decl, GetFullSourceLoc), REG("Clang.Ast", Decl, GetOwningModule), REG("Clang.Ast", Decl, GetAttrs),
+    REG("Clang.Ast", Decl, DeclContext_GetParent), REG("Clang.Ast", Decl, DeclContext_GetDecls),
+    REG("Clang.Ast", NamedDecl, GetName),
+    REG("Clang.Ast", TranslationUnitDecl, GetAstContext),
+    REG("Clang.Ast", AstContext, GetSourceManager), REG("Clang.Ast", AstContext, GetTranslationUnitDecl),
+    REG("Clang.Ast", AstContext, GetObjCInstanceType), REG("Clang.Ast", AstContext, GetObjCNSStringType),
+    REG("Clang.Ast", AstContext, GetIntPtrType), REG("Clang.Ast", AstContext, GetUIntPtrType), REG("Clang.Ast", AstContext, GetPointerDiffType),
+    REG("Clang.Ast", AstContext, GetSizeType), REG("Clang.Ast", AstContext, GetProcessIDType), REG("Clang.Ast", AstContext, GetIntMaxType),
+    REG("Clang.Ast", AstContext, GetUIntMaxType), REG("Clang.Ast", AstContext, GetWideCharType), REG("Clang.Ast", AstContext, GetObjCIdDecl),
+    REG("Clang.Ast", AstContext, GetObjCSelDecl), REG("Clang.Ast", AstContext, GetObjCClassDecl), REG("Clang.Ast", AstContext, GetObjCProtocolDecl),
+    REG("Clang", SourceManager, GetPresumedLoc), REG("Clang", SourceManager, GetExpansionLoc), REG("Clang", SourceManager, IsInSystemHeader),
+    REG("Clang", SourceManager, GetFileOffset), REG("Clang", SourceManager, GetMainFileID), REG("Clang", SourceManager, TranslateLineCol),
+    REG("Clang", SourceManager, GetBuffer), REG("Clang", SourceManager, GetBufferAtSourceLocation),
+    REG("Clang", FullSourceLoc, GetFileID), REG("Clang", FullSourceLoc, GetExpansionLoc), REG("Clang", FullSourceLoc, GetSpellingLoc),
+    REG("Clang", FullSourceLoc, GetIsInSystemHeader), REG("Clang", FullSourceLoc, Dump),
+    REG("Clang", PresumedLoc, GetFileName),
     REG("Llvm", APInt, GetLimitedValue), REG("Llvm", APInt, GetZExtValue), REG("Llvm", APInt, GetSExtValue),
     REG("Llvm", APInt, GetActiveBits), REG("Llvm", APInt, GetActiveWords), REG("Llvm", APInt, GetBitWidth),
     REG("Llvm", APInt, GetNumWords),
@@ -744,7 +721,7 @@ const Registration registrations[] = {
     REG("Clang.Ast", QualType, GetCanonicalType), REG("Clang.Ast", QualType, GetType),
     REG("Clang.Ast", QualType, GetQualifiers), REG("Clang.Ast", QualType, GetLocalQualifiers),
     REG("Clang.Ast", QualType, ToString),
-    {"Clang.Ast.QualType::ToStringWithPrintingPolicyFromASTContext", (void *)QualType_ToStringWithPolicy},
+    REG("Clang.Ast", QualType, ToStringWithPrintingPolicyFromASTContext),
     REG("Clang.Ast", Type, ToString), REG("Clang.Ast", Type, GetNullability),
     REG("Clang.Ast", Type, GetCanHaveNullability), REG("Clang.Ast", Type, GetUnqualifiedDesugaredType),
     REG("Clang.Ast", AdjustedType, GetOriginalType), REG("Clang.Ast", AdjustedType, GetAdjustedType),
