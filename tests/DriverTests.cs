@@ -44,7 +44,7 @@ namespace Clang.Tests
         [Fact]
         public void OwningModuleOfADeclarationFromAModule()
         {
-            var measure = (FunctionDecl)Parsed.C.Decls.First().TranslationUnit.Lookup("measure");
+            var measure = (FunctionDecl)Parsed.Current.Lookup("measure");
             Assert.Null(measure.OwningModule);
             var width = ((TypedefType)measure.ReturnQualType.Type).Decl;
             var box = width.OwningModule;
@@ -62,8 +62,7 @@ namespace Clang.Tests
         [Fact]
         public void LookupAndDeclFilter()
         {
-            // A load clears the wrapper cache, so the filter goes on the wrapper the declarations see.
-            var tu = Parsed.C.Decls.First().TranslationUnit;
+            var tu = Parsed.Current;
             Assert.IsType<FunctionDecl>(tu.Lookup("add"));
             Assert.IsType<RecordDecl>(tu.Lookup("Point"));
             Assert.Null(tu.Lookup("nothing"));

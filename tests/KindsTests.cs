@@ -34,7 +34,7 @@ namespace Clang.Tests
         public void WalkMeetsEveryKindWithItsClass()
         {
             var collector = new KindCollector();
-            Parsed.C.Decls.First().TranslationUnit.Accept(collector);
+            Parsed.Current.Accept(collector);
             var expected = new Enum[] {
                 DeclKind.Typedef, DeclKind.Enum, DeclKind.EnumConstant, DeclKind.Record, DeclKind.Field,
                 DeclKind.Function, DeclKind.ParmVar, AttrKind.Deprecated, AttrKind.Format, AttrKind.NoThrow,
@@ -42,7 +42,7 @@ namespace Clang.Tests
                 StmtKind.BinaryOperator, StmtKind.IntegerLiteral,
             };
             Assert.Equal("", string.Join(" ", expected.Except(collector.Kinds)));
-            var legacy = (FunctionDecl)Parsed.C.Decls.First().TranslationUnit.Lookup("legacy");
+            var legacy = (FunctionDecl)Parsed.Current.Lookup("legacy");
             Assert.IsType<FormatAttr>(legacy.Attrs.Single(a => a.Kind == AttrKind.Format));
         }
     }

@@ -18,6 +18,12 @@ namespace Clang.Tests
         public static readonly string Dir = Path.Combine(Path.GetTempPath(), "clang-mono-tests-" + Guid.NewGuid().ToString("N"));
         public static readonly string AstPath = Path.Combine(Dir, "c.ast");
         public static TranslationUnitDecl C { get; private set; }
+
+        /// <summary>
+        /// The wrapper the cache holds now for the driver's unit: an AstReader load clears the
+        /// cache, and declarations then reach a new wrapper with its own DeclFilter and names.
+        /// </summary>
+        public static TranslationUnitDecl Current => NativeObject.Get<TranslationUnitDecl>(C.Handle);
         public static readonly int Status;
         public static readonly Exception MissingFileError;
         public static readonly List<string> Visits = new List<string>();

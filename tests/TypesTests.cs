@@ -7,7 +7,7 @@ namespace Clang.Tests
 {
     public class TypesTests : TestBase
     {
-        static T Find<T>(string name) where T : Decl => (T)Parsed.C.Decls.First().TranslationUnit.Lookup(name);
+        static T Find<T>(string name) where T : Decl => (T)Parsed.Current.Lookup(name);
 
         [Fact]
         public void FunctionParameterTypesReadBackAsClangPrintsThem()
@@ -47,7 +47,7 @@ namespace Clang.Tests
             var pair = Find<RecordDecl>("Pair");
             var fields = pair.Fields.ToList();
             Assert.Equal(new[] { "name", "big", "values" }, fields.Select(f => f.Name));
-            var context = Parsed.C.Decls.First().TranslationUnit.AstContext;
+            var context = Parsed.Current.AstContext;
             Assert.Equal(BuiltinTypeKind.ULong, ((BuiltinType)context.SizeType).BuiltinKind);
             Assert.Equal(BuiltinTypeKind.Long, ((BuiltinType)context.PointerDiffType).BuiltinKind);
             Assert.Equal(NullabilityKind.NonNull, fields[0].QualType.Type.GetNullability(context));
