@@ -66,7 +66,7 @@ void *HandleOf(MonoObject *obj) {
 template <typename T> T *Self(MonoObject *obj) { return static_cast<T *>(HandleOf(obj)); }
 
 MonoString *Str(llvm::StringRef s) {
-  return mono_string_new_len(mono_domain_get(), s.data(), (unsigned)s.size());
+  return mono_string_new_len(mono_domain_get(), s.empty() ? "" : s.data(), (unsigned)s.size());
 }
 
 MonoString *StrOrNull(const char *s) { return s ? mono_string_new(mono_domain_get(), s) : nullptr; }

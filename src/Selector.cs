@@ -21,8 +21,8 @@ namespace Clang.Ast
         public uint ArgumentCount => GetNumArgs();
 
         /// <summary>
-        /// With zero arguments the loop never runs and null is returned. With two slots named a and
-        /// b, the result is "a:b:".
+        /// With zero arguments the one name is returned, without a colon. With two slots named a
+        /// and b, the result is "a:b:".
         /// </summary>
         public override string ToString()
         {

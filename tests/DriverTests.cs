@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Clang.Ast;
 using Xunit;
 
@@ -39,6 +40,21 @@ namespace Clang.Tests
             var names = loaded.Decls.Where(d => d.TryGetPresumedLoc(out _)).Select(d => ((NamedDecl)d).Name);
             Assert.Equal(new[] { "Point", "add" }, names);
             Assert.StartsWith("RecordDecl Point " + Path.Combine(Parsed.Dir, "again.h") + ":1:8", listing);
+        }
+
+        [Fact]
+        public void NoPresumedLocationOnceTheHeaderIsGone()
+        {
+            var header = Parsed.Write("gone.h", "int gone(void);\n");
+            Parsed.RunExample(out var status, "--ast-out", Path.ChangeExtension(header, "ast"), header, "--", "-x", "c");
+            Assert.Equal(0, status);
+            File.Delete(header);
+            TranslationUnitDecl loaded = null;
+            Assert.True(new AstReader { TranslationUnitParsed = tu => loaded = tu }.Load(Path.ChangeExtension(header, "ast")));
+            var gone = loaded.Lookup("gone");
+            var found = Task.Run(() => gone.TryGetPresumedLoc(out var loc) || loc.IsValid);
+            Assert.True(found.Wait(10000));
+            Assert.False(found.Result);
         }
 
         [Fact]

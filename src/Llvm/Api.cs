@@ -859,6 +859,7 @@ namespace Clang {
                     if (presumedLoc.IsValid) {
                         return true;
                     }
+                    break;
                 }
             } while (loc.IsValid);
             presumedLoc = default(PresumedLoc);
