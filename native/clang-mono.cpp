@@ -434,6 +434,14 @@ const void *Type_GetUnqualifiedDesugaredType(MonoObject *self) {
   void *Class##_##Name(MonoObject *self) { return Opaque(Self<Class>(self)->Getter()); }
 #define TYPE_PTR(Class, Name, Getter) \
   const void *Class##_##Name(MonoObject *self) { return Self<Class>(self)->Getter(); }
+// Clang 14 wraps a constant expression in a ConstantExpr; the expression as written is inside.
+const Expr *Written(const Expr *expr) {
+  if (auto *constant = dyn_cast_or_null<ConstantExpr>(expr))
+    return constant->getSubExpr();
+  return expr;
+}
+#define TYPE_EXPR(Class, Name, Getter) \
+  const void *Class##_##Name(MonoObject *self) { return Written(Self<Class>(self)->Getter()); }
 #define TYPE_VAL(Class, Name, Getter, Result) \
   Result Class##_##Name(MonoObject *self) { return (Result)Self<Class>(self)->Getter(); }
 
@@ -477,13 +485,7 @@ TYPE_VAL(ValueDecl, GetIsWeak, isWeak, MonoBoolean)
 TYPE_VAL(VarDecl, GetIsExternC, isExternC, MonoBoolean)
 TYPE_QT(TypedefNameDecl, GetUnderlyingType, getUnderlyingType)
 TYPE_QT(EnumDecl, GetIntegerType, getIntegerType)
-// Clang 14 wraps a constant initializer in a ConstantExpr; the initializer as written is inside.
-const void *EnumConstantDecl_GetInitExpr(MonoObject *self) {
-  const Expr *init = Self<EnumConstantDecl>(self)->getInitExpr();
-  if (auto *constant = dyn_cast_or_null<ConstantExpr>(init))
-    return constant->getSubExpr();
-  return init;
-}
+TYPE_EXPR(EnumConstantDecl, GetInitExpr, getInitExpr)
 MAPSInt EnumConstantDecl_GetInitVal(MonoObject *self) {
   const llvm::APSInt &value = Self<EnumConstantDecl>(self)->getInitVal();
   return {ToManaged(value), value.isUnsigned()};
@@ -525,14 +527,14 @@ MAPFloat FloatingLiteral_GetValue(MonoObject *self) { return ToManaged(Self<Floa
 TYPE_VAL(CharacterLiteral, GetKind, getKind, int)
 TYPE_VAL(CharacterLiteral, GetValue, getValue, uint32_t)
 TYPE_VAL(BinaryOperator, GetOpcode, getOpcode, int)
-TYPE_PTR(BinaryOperator, GetLHS, getLHS)
-TYPE_PTR(BinaryOperator, GetRHS, getRHS)
-TYPE_PTR(ParenExpr, GetSubExpr, getSubExpr)
+TYPE_EXPR(BinaryOperator, GetLHS, getLHS)
+TYPE_EXPR(BinaryOperator, GetRHS, getRHS)
+TYPE_EXPR(ParenExpr, GetSubExpr, getSubExpr)
 TYPE_VAL(UnaryOperator, GetOpcode, getOpcode, int)
-TYPE_PTR(UnaryOperator, GetSubExpr, getSubExpr)
+TYPE_EXPR(UnaryOperator, GetSubExpr, getSubExpr)
 TYPE_VAL(CastExpr, GetCastKind, getCastKind, int)
-TYPE_PTR(CastExpr, GetSubExpr, getSubExpr)
-TYPE_PTR(CastExpr, GetSubExprAsWritten, getSubExprAsWritten)
+TYPE_EXPR(CastExpr, GetSubExpr, getSubExpr)
+TYPE_EXPR(CastExpr, GetSubExprAsWritten, getSubExprAsWritten)
 TYPE_QT(ExplicitCastExpr, GetTypeAsWritten, getTypeAsWritten)
 TYPE_PTR(DeclRefExpr, GetDecl, getDecl)
 TYPE_VAL(UnaryExprOrTypeTraitExpr, GetKind, getKind, int)

@@ -93,10 +93,10 @@ namespace Clang.Ast
 		public QualType PointeeQualType => GetPointeeType ();
 
 		/// <summary>
-		/// The direct cast throws InvalidCastException if the pointee is not a function type. A
-		/// null pointee type casts to null.
+		/// The function type under the pointee's sugar (parentheses, typedefs); the cast throws
+		/// InvalidCastException if that is not a function type. A null pointee type casts to null.
 		/// </summary>
-		public FunctionType PointeeType => (FunctionType)PointeeQualType.Type;
+		public FunctionType PointeeType => (FunctionType)PointeeQualType.Type?.UnqualifiedDesugaredType;
 
 		/// <summary>
 		/// Returns null when PointeeType is null; otherwise it defers to the function type's own

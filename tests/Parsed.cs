@@ -43,7 +43,10 @@ namespace Clang.Tests
 typedef void (*Callback)(int code, const char *message);
 int describe(const char *name, int values[4], Callback callback, Count count, ...);
 struct Pair { const char *_Nonnull name; volatile unsigned long long big; int values[4]; };
-enum Literals { Letter = 'A', Truncated = (int)2.5, Sum = (40 + 2), Negative = -5, Size = (int)sizeof(int) };
+enum Literals { Letter = 'A', Truncated = (int)2.5, Sum = (40 + 2), Negative = -5, Size = (int)sizeof(int), LongSize = sizeof(long) };
+typedef void (^Handler)(int code);
+typedef void Plain(int code);
+typedef Plain ^PlainHandler;
 enum Big { BigValue = 0xFFFFFFFFu };
 "),
                 Write("measure.h", "#include <Shapes/box.h>\nWidth measure(void);\n"),
@@ -62,7 +65,7 @@ enum Mode { ModeA = 1 << 4, ModeB = ModeA * 2 };
             Directory.CreateDirectory(Path.Combine(Dir, "mods", "Shapes"));
             Write("mods/Shapes/module.modulemap", "module Shapes {\n  module Box { header \"box.h\" export * }\n}\n");
             Write("mods/Shapes/box.h", "typedef int Width;\n");
-            Status = driver.Run(headers, new[] { "-x", "c", "-fmodules", "-fmodules-cache-path=" + Path.Combine(Dir, "cache"), "-I", Path.Combine(Dir, "mods") });
+            Status = driver.Run(headers, new[] { "-x", "c", "-fblocks", "-fmodules", "-fmodules-cache-path=" + Path.Combine(Dir, "cache"), "-I", Path.Combine(Dir, "mods") });
         }
 
         /// <summary>

@@ -42,6 +42,18 @@ namespace Clang.Tests
         }
 
         [Fact]
+        public void BlockPointerPointeesUnderSugar()
+        {
+            var handler = (BlockPointerType)Find<TypedefDecl>("Handler").UnderlyingQualType.Type;
+            Assert.IsType<ParenType>(handler.PointeeQualType.Type);
+            Assert.Equal(1u, Assert.IsType<FunctionProtoType>(handler.PointeeType).ParameterCount);
+            var plain = (BlockPointerType)Find<TypedefDecl>("PlainHandler").UnderlyingQualType.Type;
+            Assert.IsType<TypedefType>(plain.PointeeQualType.Type);
+            Assert.IsType<FunctionProtoType>(plain.PointeeType);
+            Assert.Null(plain.GetDefinitionDecl(Parsed.Current.AstContext));
+        }
+
+        [Fact]
         public void RecordFieldsAndTheirTypes()
         {
             var pair = Find<RecordDecl>("Pair");
@@ -94,6 +106,9 @@ namespace Clang.Tests
             var size = Assert.IsType<UnaryExprOrTypeTraitExpr>(implicitCast.SubExpression);
             Assert.Equal(UnaryExprOrTypeTraitKind.SizeOf, size.UnaryExprOrTypeTraitKind);
             Assert.Equal("int", size.ArgumentQualType.ToString());
+            // Clang 14's ConstantExpr under the implicit conversion to int is passed over.
+            var longSize = Assert.IsType<ImplicitCastExpr>(literals["LongSize"].InitExpr);
+            Assert.Equal("long", Assert.IsType<UnaryExprOrTypeTraitExpr>(longSize.SubExpression).ArgumentQualType.ToString());
 
             var big = Find<EnumDecl>("Big");
             Assert.Equal("unsigned int", big.IntegerQualType.ToString());
