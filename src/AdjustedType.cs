@@ -11,6 +11,8 @@ namespace Clang.Ast
     [Type(TypeKind.Decayed)]
     public class DecayedType : AdjustedType
     {
+        static DecayedType() => InternalCallRegistrar.EnsureRegistered();
+
         [MethodImpl (MethodImplOptions.InternalCall)]
         extern QualType GetDecayedType();
 
@@ -38,6 +40,8 @@ namespace Clang.Ast
     [Type (TypeKind.Adjusted)]
     public class AdjustedType : Type
     {
+        static AdjustedType() => InternalCallRegistrar.EnsureRegistered();
+
         [MethodImpl (MethodImplOptions.InternalCall)]
         extern QualType GetOriginalType();
 

@@ -9,6 +9,8 @@ namespace Clang.Ast
 {
 	public abstract class ArrayType : Type
 	{
+		static ArrayType() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern QualType GetElementType();
 		public QualType ElementType => GetElementType();

@@ -11,6 +11,8 @@ namespace Clang.Ast
 {
 	public sealed class AstContext : INativeObject
 	{
+		static AstContext() => InternalCallRegistrar.EnsureRegistered();
+
 		public IntPtr Handle { get; private set; }
 
 		internal AstContext (IntPtr handle)

@@ -14,6 +14,8 @@ namespace Clang.Ast
 {
     public class AstReader
     {
+        static AstReader() => InternalCallRegistrar.EnsureRegistered();
+
         public Action<AstUnit> AstUnitParsed;
         public Action<TranslationUnitDecl> TranslationUnitParsed;
 

@@ -10,6 +10,8 @@ namespace Clang.Ast
 
     public abstract class Attr : Node
     {
+        static Attr() => InternalCallRegistrar.EnsureRegistered();
+
         public AttrKind Kind => GetKind(Handle);
 
         internal Attr(IntPtr handle)

@@ -255,6 +255,8 @@ namespace Clang.Ast
     [DeclAttribute(DeclKind.Namespace)]
     public class NamespaceDecl : NamedDecl, IDeclContext, INativeObject
     {
+        static NamespaceDecl() => InternalCallRegistrar.EnsureRegistered();
+
         /// <summary>
         /// Implemented inside the runtime through InternalCall, so it is declared extern with no
         /// managed body. It is reached only through IsInline.
@@ -1031,6 +1033,8 @@ namespace Clang.Ast
     [AttrAttribute(AttrKind.ObjCMethodFamily)]
     public class ObjCMethodFamilyAttr : InheritableAttr
     {
+        static ObjCMethodFamilyAttr() => Clang.InternalCallRegistrar.EnsureRegistered();
+
 
         /// <summary>
         /// Members take the default values 0 through 5 in declaration order: None = 0, Alloc = 1,
@@ -1187,6 +1191,8 @@ namespace Clang.Ast
     [AttrAttribute(AttrKind.ObjCRuntimeName)]
     public class ObjCRuntimeNameAttr : Attr
     {
+        static ObjCRuntimeNameAttr() => Clang.InternalCallRegistrar.EnsureRegistered();
+
         /// <summary>
         /// Runtime-implemented; it returns a managed string built from native data.
         /// </summary>

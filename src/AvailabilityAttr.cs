@@ -9,6 +9,8 @@ namespace Clang.Ast
     [AttrAttribute(AttrKind.Availability)]
     public class AvailabilityAttr : InheritableAttr
     {
+        static AvailabilityAttr() => InternalCallRegistrar.EnsureRegistered();
+
         public string Message => GetMessage();
 
         /// <summary>

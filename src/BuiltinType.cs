@@ -9,6 +9,8 @@ namespace Clang.Ast
     [TypeAttribute(TypeKind.Builtin)]
     public class BuiltinType : Type
     {
+        static BuiltinType() => InternalCallRegistrar.EnsureRegistered();
+
         public BuiltinTypeKind BuiltinKind => GetKind();
 
         internal BuiltinType(System.IntPtr handle)

@@ -10,6 +10,8 @@ namespace Clang.Ast
     [TypeAttribute(TypeKind.ConstantArray)]
     public class ConstantArrayType : ArrayType
     {
+        static ConstantArrayType() => InternalCallRegistrar.EnsureRegistered();
+
         public APInt Size => GetSize();
 
         internal ConstantArrayType(System.IntPtr handle)

@@ -26,6 +26,8 @@ namespace Clang.Ast
 
     public abstract class Decl : Node
     {
+        static Decl() => InternalCallRegistrar.EnsureRegistered();
+
         public DeclKind Kind => GetKind(Handle);
 
         public TranslationUnitDecl TranslationUnit => NativeObject.Get<TranslationUnitDecl>(GetTranslationUnitDecl());
@@ -83,6 +85,8 @@ namespace Clang.Ast
 
     public abstract class NamedDecl : Decl
     {
+        static NamedDecl() => InternalCallRegistrar.EnsureRegistered();
+
         /// <summary>
         /// Null for a declaration without a name, such as an anonymous struct.
         /// </summary>
@@ -123,6 +127,8 @@ namespace Clang.Ast
 
     public abstract class TypedefNameDecl : TypeDecl
     {
+        static TypedefNameDecl() => InternalCallRegistrar.EnsureRegistered();
+
         public QualType UnderlyingQualType => GetUnderlyingType();
 
         internal TypedefNameDecl(IntPtr handle)
@@ -155,6 +161,8 @@ namespace Clang.Ast
     [Decl(DeclKind.Enum)]
     public class EnumDecl : TagDecl
     {
+        static EnumDecl() => InternalCallRegistrar.EnsureRegistered();
+
         public QualType IntegerQualType => GetIntegerType();
 
         internal EnumDecl(IntPtr handle)
@@ -199,6 +207,8 @@ namespace Clang.Ast
     [Decl(DeclKind.ObjCInterface)]
     public class ObjCInterfaceDecl : ObjCContainerDecl
     {
+        static ObjCInterfaceDecl() => InternalCallRegistrar.EnsureRegistered();
+
         public override IEnumerable<ObjCProtocolDecl> Protocols => NativeEnumerator.Enumerate<ObjCProtocolDecl>(GetProtocols);
 
         public ObjCInterfaceDecl SuperClass => NativeObject.Get<ObjCInterfaceDecl>(GetSuperClass());
@@ -224,6 +234,8 @@ namespace Clang.Ast
     [Decl(DeclKind.ObjCMethod)]
     public class ObjCMethodDecl : NamedDecl
     {
+        static ObjCMethodDecl() => InternalCallRegistrar.EnsureRegistered();
+
         public Selector Selector => GetSelector();
 
         public QualType ReturnQualType => GetReturnType();

@@ -10,6 +10,8 @@ namespace Clang.Ast
     [Decl(DeclKind.EnumConstant)]
     public class EnumConstantDecl : ValueDecl
     {
+        static EnumConstantDecl() => InternalCallRegistrar.EnsureRegistered();
+
         public Expr InitExpr => NativeObject.Get<Expr>(GetInitExpr());
 
         public Llvm.APSInt Value => GetInitVal();

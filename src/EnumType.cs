@@ -10,6 +10,8 @@ namespace Clang.Ast
 	[Type(TypeKind.Enum)]
 	public class EnumType : TagType
 	{
+		static EnumType() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern IntPtr GetDecl();
 		public EnumDecl Decl => NativeObject.Get<EnumDecl> (GetDecl ());

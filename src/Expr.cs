@@ -15,6 +15,8 @@ namespace Clang.Ast
 	[Stmt(StmtKind.IntegerLiteral)]
 	public class IntegerLiteral : Expr, IAPIntStorage
 	{
+		static IntegerLiteral() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern APInt GetValue();
 		public APInt IntValue => GetValue ();
@@ -32,6 +34,8 @@ namespace Clang.Ast
 	[Stmt(StmtKind.CharacterLiteral)]
 	public class CharacterLiteral : Expr
 	{
+		static CharacterLiteral() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern CharacterKind GetKind();
 		public CharacterKind CharacterKind => GetKind ();
@@ -57,6 +61,8 @@ namespace Clang.Ast
 	[Stmt(StmtKind.BinaryOperator)]
 	public class BinaryOperator : Expr
 	{
+		static BinaryOperator() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern BinaryOperatorKind GetOpcode();
 
@@ -83,6 +89,8 @@ namespace Clang.Ast
 	[Stmt(StmtKind.ParenExpr)]
 	public class ParenExpr : Expr
 	{
+		static ParenExpr() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern IntPtr GetSubExpr();
 		public Expr SubExpression => NativeObject.Get<Expr> (GetSubExpr());
@@ -100,6 +108,8 @@ namespace Clang.Ast
 	[Stmt(StmtKind.UnaryOperator)]
 	public class UnaryOperator : Expr
 	{
+		static UnaryOperator() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern UnaryOperatorKind GetOpcode();
 
@@ -126,6 +136,8 @@ namespace Clang.Ast
 	/// </summary>
 	public abstract class ExplicitCastExpr : CastExpr
 	{
+		static ExplicitCastExpr() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern QualType GetTypeAsWritten();
 		public QualType QualTypeAsWritten => GetTypeAsWritten();
@@ -142,6 +154,8 @@ namespace Clang.Ast
 
 	public abstract class CastExpr : Expr
 	{
+		static CastExpr() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern CastKind GetCastKind();
 
@@ -172,6 +186,8 @@ namespace Clang.Ast
 	[Stmt(StmtKind.FloatingLiteral)]
 	public class FloatingLiteral : Expr, IAPFloatStorage
 	{
+		static FloatingLiteral() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern APFloat GetValue();
 		public APFloat Value => GetValue();
@@ -195,6 +211,8 @@ namespace Clang.Ast
 	[Stmt(StmtKind.DeclRefExpr)]
 	public class DeclRefExpr : Expr
 	{
+		static DeclRefExpr() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern IntPtr GetDecl();
 		public ValueDecl Decl => NativeObject.Get<ValueDecl> (GetDecl ());
@@ -218,6 +236,8 @@ namespace Clang.Ast
 	[Stmt (StmtKind.UnaryExprOrTypeTraitExpr)]
 	public class UnaryExprOrTypeTraitExpr : Expr
 	{
+		static UnaryExprOrTypeTraitExpr() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl (MethodImplOptions.InternalCall)]
 		extern UnaryExprOrTypeTraitKind GetKind ();
 		public UnaryExprOrTypeTraitKind UnaryExprOrTypeTraitKind => GetKind ();

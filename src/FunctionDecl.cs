@@ -13,6 +13,8 @@ namespace Clang.Ast
     [DeclAttribute(DeclKind.Function)]
     public class FunctionDecl : DeclaratorDecl, IInvocableDecl, IDeclContext
     {
+        static FunctionDecl() => InternalCallRegistrar.EnsureRegistered();
+
         /// <summary>
         /// Asks whether this particular declaration is the definition, which can differ between
         /// redeclarations of the same function.

@@ -12,6 +12,8 @@ namespace Clang.Ast
 {
 	public sealed class Module : IAnnotatableNativeObject
 	{
+		static Module() => InternalCallRegistrar.EnsureRegistered();
+
 		public IntPtr Handle { get; private set; }
 
 		internal Module (IntPtr handle)

@@ -11,6 +11,8 @@ namespace Clang.Ast
 {
 	public sealed class NestedNameSpecifier : INativeObject
 	{
+		static NestedNameSpecifier() => InternalCallRegistrar.EnsureRegistered();
+
 		public IntPtr Handle { get; private set; }
 
 		internal NestedNameSpecifier (IntPtr handle)

@@ -13,6 +13,8 @@ namespace Clang.Ast
     [DeclAttribute(DeclKind.ObjCCategory)]
     public class ObjCCategoryDecl : ObjCContainerDecl
     {
+        static ObjCCategoryDecl() => InternalCallRegistrar.EnsureRegistered();
+
         public override sealed IEnumerable<ObjCProtocolDecl> Protocols => NativeEnumerator.Enumerate<ObjCProtocolDecl>(GetProtocols);
 
         /// <summary>

@@ -15,6 +15,8 @@ namespace Clang.Ast
     [TypeAttribute(TypeKind.ObjCObjectPointer)]
     public class ObjCObjectPointerType : Type
     {
+        static ObjCObjectPointerType() => InternalCallRegistrar.EnsureRegistered();
+
         public QualType PointeeQualType => GetPointeeType();
 
         public ObjCInterfaceType InterfaceType => NativeObject.Get<ObjCInterfaceType>(GetInterfaceType());

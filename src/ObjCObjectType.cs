@@ -15,6 +15,8 @@ namespace Clang.Ast
     [TypeAttribute(TypeKind.ObjCObject)]
     public class ObjCObjectType : Type
     {
+        static ObjCObjectType() => InternalCallRegistrar.EnsureRegistered();
+
         /// <summary>
         /// IsObjCId and IsObjCClass inspect this base type. A non-builtin base makes both of them
         /// false, because the null-conditional yields null, which never equals an enum value.

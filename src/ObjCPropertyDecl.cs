@@ -10,6 +10,8 @@ namespace Clang.Ast
     [Decl(DeclKind.ObjCProperty)]
     public class ObjCPropertyDecl : NamedDecl
     {
+        static ObjCPropertyDecl() => InternalCallRegistrar.EnsureRegistered();
+
         [MethodImpl(MethodImplOptions.InternalCall)]
         private extern QualType GetType();
 

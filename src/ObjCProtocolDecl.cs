@@ -13,6 +13,8 @@ namespace Clang.Ast
     [DeclAttribute(DeclKind.ObjCProtocol)]
     public class ObjCProtocolDecl : ObjCContainerDecl
     {
+        static ObjCProtocolDecl() => InternalCallRegistrar.EnsureRegistered();
+
         public bool IsDefinition => GetIsDefinition();
 
         /// <summary>

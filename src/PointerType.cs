@@ -11,6 +11,8 @@ namespace Clang.Ast
     [TypeAttribute(TypeKind.Pointer)]
     public class PointerType : Type
     {
+        static PointerType() => InternalCallRegistrar.EnsureRegistered();
+
         public QualType PointeeQualType => GetPointeeType();
 
         internal PointerType(IntPtr handle)

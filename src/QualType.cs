@@ -11,6 +11,8 @@ namespace Clang.Ast
 
     public struct QualType : IBlittableStruct<QualType>
     {
+        static QualType() => InternalCallRegistrar.EnsureRegistered();
+
         /// <summary>
         /// Default value, whose handle is zero.
         /// </summary>

@@ -11,6 +11,8 @@ namespace Clang.Ast
 
     public struct Selector
     {
+        static Selector() => InternalCallRegistrar.EnsureRegistered();
+
         /// <summary>
         /// Empty is the default value, which holds a zero handle.
         /// </summary>

@@ -20,6 +20,8 @@ namespace Clang.Ast
 
 	public abstract class Stmt : Node
 	{
+		static Stmt() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern internal static StmtKind GetStmtClass(IntPtr handle);
 

@@ -10,6 +10,8 @@ namespace Clang.Ast
 
     public abstract class TagType : Type
     {
+        static TagType() => InternalCallRegistrar.EnsureRegistered();
+
         public TagDecl Decl => NativeObject.Get<TagDecl>(GetDecl());
 
         public override Decl GetDefinitionDecl(AstContext context)

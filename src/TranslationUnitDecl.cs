@@ -11,6 +11,8 @@ namespace Clang.Ast
 	[Decl(DeclKind.TranslationUnit)]
 	public class TranslationUnitDecl : Decl, IDeclContext
 	{
+		static TranslationUnitDecl() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern IntPtr GetAstContext();
 		public AstContext AstContext => NativeObject.Get<AstContext> (GetAstContext());

@@ -16,6 +16,8 @@ namespace Clang.Ast
 	[Type(TypeKind.Record)]
 	public class RecordType : TagType
 	{
+		static RecordType() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern IntPtr GetDecl();
 		public RecordDecl Decl => NativeObject.Get<RecordDecl> (GetDecl ());
@@ -37,6 +39,8 @@ namespace Clang.Ast
 	[Type(TypeKind.Elaborated)]
 	public class ElaboratedType : TypeWithKeyword
 	{
+		static ElaboratedType() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern QualType GetNamedType();
 
@@ -69,6 +73,8 @@ namespace Clang.Ast
 
 	public abstract class TypeWithKeyword : Type
 	{
+		static TypeWithKeyword() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern ElaboratedTypeKeyword GetKeyword();
 
@@ -87,6 +93,8 @@ namespace Clang.Ast
 	[Type(TypeKind.BlockPointer)]
 	public class BlockPointerType : Type
 	{
+		static BlockPointerType() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern QualType GetPointeeType();
 
@@ -124,6 +132,8 @@ namespace Clang.Ast
 	[Type(TypeKind.Paren)]
 	public class ParenType : Type
 	{
+		static ParenType() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern QualType GetInnerType();
 
@@ -141,6 +151,8 @@ namespace Clang.Ast
 
 	public abstract class FunctionType : Type
 	{
+		static FunctionType() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern QualType GetReturnType();
 
@@ -179,6 +191,8 @@ namespace Clang.Ast
 	[Type(TypeKind.FunctionProto)]
 	public class FunctionProtoType : FunctionType
 	{
+		static FunctionProtoType() => InternalCallRegistrar.EnsureRegistered();
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern uint GetNumParams();
 

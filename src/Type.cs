@@ -11,6 +11,8 @@ namespace Clang.Ast
 
     public abstract class Type : Node
     {
+        static Type() => InternalCallRegistrar.EnsureRegistered();
+
         public TypeKind Kind => GetTypeClass(Handle);
 
         /// <summary>

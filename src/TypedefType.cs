@@ -12,6 +12,8 @@ namespace Clang.Ast
     [TypeAttribute(TypeKind.Typedef)]
     public class TypedefType : Type
     {
+        static TypedefType() => InternalCallRegistrar.EnsureRegistered();
+
         public TypedefNameDecl Decl => NativeObject.Get<TypedefNameDecl>(GetDecl());
 
         public override Decl GetDefinitionDecl(AstContext context)

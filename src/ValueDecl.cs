@@ -10,6 +10,8 @@ namespace Clang.Ast
 
     public abstract class ValueDecl : NamedDecl
     {
+        static ValueDecl() => InternalCallRegistrar.EnsureRegistered();
+
         /// <summary>
         /// GetType here is the native call declared below, not object.GetType.
         /// </summary>

@@ -9,6 +9,8 @@ namespace Clang.Ast
     [Decl(DeclKind.Var)]
     public class VarDecl : DeclaratorDecl
     {
+        static VarDecl() => InternalCallRegistrar.EnsureRegistered();
+
         public bool IsExternC => GetIsExternC();
 
         internal VarDecl(System.IntPtr handle)

@@ -82,10 +82,12 @@ enum Mode { ModeA = 1 << 4, ModeB = ModeA * 2 };
             return loaded;
         }
 
-        public static string RunExample(out int exitCode, params string[] args)
+        public static string RunExample(out int exitCode, params string[] args) => RunProgram("Example.exe", out exitCode, args);
+
+        public static string RunProgram(string program, out int exitCode, params string[] args)
         {
-            var example = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Example.exe");
-            var arguments = string.Join(" ", new[] { example }.Concat(args).Select(a => "\"" + a + "\""));
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, program);
+            var arguments = string.Join(" ", new[] { path }.Concat(args).Select(a => "\"" + a + "\""));
             var start = new ProcessStartInfo("mono", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
             using (var process = Process.Start(start)) {
                 var output = process.StandardOutput.ReadToEnd();

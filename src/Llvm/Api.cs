@@ -24,6 +24,8 @@ namespace Llvm {
 [StructLayout(LayoutKind.Sequential, Size = 32)]
 public struct APFloat
 {
+    static APFloat() => Clang.InternalCallRegistrar.EnsureRegistered();
+
     [MethodImpl(MethodImplOptions.InternalCall)]
     static extern IntPtr GetIEEEhalf();
     [MethodImpl(MethodImplOptions.InternalCall)]
@@ -100,6 +102,8 @@ public struct APFloat
 [StructLayout(LayoutKind.Explicit)]
 public struct APInt
 {
+    static APInt() => Clang.InternalCallRegistrar.EnsureRegistered();
+
     [FieldOffset(0)]
     readonly uint bitWidth;
 
@@ -246,6 +250,8 @@ public sealed class Array<T> : IReadOnlyList<T>
 namespace Clang {
 public class Driver
 {
+    static Driver() => InternalCallRegistrar.EnsureRegistered();
+
     /// <summary>
     /// Static, so it is shared by every Driver instance; once set, every later Run call in the
     /// process throws.
@@ -507,6 +513,8 @@ namespace Clang {
     /// </summary>
     public struct VersionTuple : IEquatable<VersionTuple>, IComparable<VersionTuple>
     {
+        static VersionTuple() => InternalCallRegistrar.EnsureRegistered();
+
         public static readonly VersionTuple Empty;
 
         readonly long storage1;
@@ -595,6 +603,15 @@ namespace Clang {
         public static VersionTuple Parse(string versionString)
         {
             if (versionString == null) throw new ArgumentNullException(nameof(versionString));
+            return ParseRegistered(versionString);
+        }
+
+        /// <summary>
+        /// Mono binds an internal call when it compiles the method that makes it, and compiles
+        /// Parse before the static constructor has registered them; this runs after it.
+        /// </summary>
+        static VersionTuple ParseRegistered(string versionString)
+        {
             if (!TryParse(versionString, out var result)) throw new FormatException("Could not parse version " + versionString);
             return result;
         }
@@ -806,6 +823,8 @@ namespace Clang {
     /// </summary>
     public sealed class SourceManager : INativeObject
     {
+        static SourceManager() => InternalCallRegistrar.EnsureRegistered();
+
         public IntPtr Handle { get; private set; }
 
         internal SourceManager(IntPtr handle)
@@ -887,6 +906,8 @@ namespace Clang {
     /// </summary>
     public struct FullSourceLoc
     {
+        static FullSourceLoc() => InternalCallRegistrar.EnsureRegistered();
+
         readonly SourceLocation sourceLocation;
         readonly IntPtr sourceManager;
 
@@ -934,6 +955,8 @@ namespace Clang {
     /// </summary>
     public struct PresumedLoc
     {
+        static PresumedLoc() => InternalCallRegistrar.EnsureRegistered();
+
         readonly IntPtr filename;
         readonly uint line;
         readonly uint column;
@@ -968,6 +991,8 @@ namespace Clang {
     /// </summary>
     public sealed class IdentifierInfo : INativeObject
     {
+        static IdentifierInfo() => InternalCallRegistrar.EnsureRegistered();
+
         public IntPtr Handle { get; private set; }
 
         internal IdentifierInfo(IntPtr handle)
