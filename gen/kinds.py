@@ -81,6 +81,21 @@ def main():
         ("StmtKind", stmts, lambda n: n, lambda b: b, "Stmt", 1),
         ("AttrKind", attrs, lambda n: n + "Attr", lambda b: b, "Attr", 0),
     ]
+    # Clang's declaration contexts and the kinds below them; a generated class below a hand-written
+    # context keeps that class's walk, the others walk their declarations between Enter and Leave.
+    contexts = {n + "Decl" for n in names("#define DECL(T, B)\n#define ABSTRACT_DECL(D)\n#define DECL_CONTEXT(D) D;",
+                                          "clang/AST/DeclNodes.inc")}
+    decl_base = {n + "Decl": b for n, b, _ in decls}
+
+    def ancestors(c):
+        while c:
+            yield c
+            c = decl_base.get(c)
+
+    def is_context(c):
+        return any(a in contexts for a in ancestors(c))
+
+    hand_classes = set(classes)
     files = {}
     code, visitor = [], []
     for kind_enum, entries, cls, base, tag, first in families:
@@ -96,13 +111,27 @@ def main():
                 continue
             classes.add(c)
             parent = base(b)
+            context = tag == "Decl" and is_context(c)
+            keeps_walk = context and any(a in hand_classes and is_context(a) for a in ancestors(parent))
+            new_context = context and not is_context(parent)
             lines = []
             if abstract:
-                lines.append("    public abstract class %s : %s\n    {\n" % (c, parent))
+                lines.append("    public abstract class %s : %s%s\n    {\n" % (c, parent, ", IDeclContext" * new_context))
             else:
-                lines.append("    [%s(%s.%s)]\n    public class %s : %s\n    {\n" % (tag, kind_enum, name, c, parent))
+                lines.append("    [%s(%s.%s)]\n    public class %s : %s%s\n    {\n" % (tag, kind_enum, name, c, parent,
+                                                                           ", IDeclContext" * new_context))
+            if new_context:
+                lines.append("        public System.Collections.Generic.IEnumerable<Decl> Decls => DeclContextImpl.Decls(this);\n\n"
+                             "        public IDeclContext Parent => DeclContextImpl.Parent(this);\n\n")
             lines.append("        internal %s(System.IntPtr handle) : base(handle)\n        {\n        }\n" % c)
-            if not abstract and tag != "Attr":
+            if not abstract and context and not keeps_walk:
+                lines.append("\n        public override void Accept(AstVisitor visitor)\n        {\n"
+                             "            visitor.Visit%s(this, VisitKind.Enter);\n"
+                             "            DeclContextImpl.Accept(this, visitor);\n"
+                             "            visitor.Visit%s(this, VisitKind.Leave);\n        }\n" % (c, c))
+                if "Visit" + c not in visits:
+                    visitor.append("        public virtual void Visit%s(%s node, VisitKind kind) => VisitNode(node, kind);\n" % (c, c))
+            elif not abstract and tag != "Attr" and not keeps_walk:
                 lines.append("\n        public override void Accept(AstVisitor visitor)\n        {\n"
                              "            visitor.Visit%s(this);\n        }\n" % c)
                 if "Visit" + c not in visits:

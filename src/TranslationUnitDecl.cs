@@ -25,13 +25,14 @@ namespace Clang.Ast
 		/// Builds a name map on the first call and reuses it afterwards, so declarations added
 		/// later are not seen. Unnamed declarations are skipped. A repeated name keeps the last one
 		/// enumerated: if two declarations named "S" appear, "S" maps to the second. An unknown
-		/// name returns null.
+		/// name returns null. As in Clang's lookup, the declarations of an extern "C" or export
+		/// block count as the unit's own.
 		/// </summary>
 		public Decl Lookup (string declName)
 		{
 			if (namedDeclMap == null) {
 				namedDeclMap = new Dictionary<string, Decl> ();
-				foreach (var decl in Decls.OfType<NamedDecl>()) {
+				foreach (var decl in VisibleDecls (this).OfType<NamedDecl>()) {
 					if (decl.Name == null) {
 						continue;
 					}
@@ -43,6 +44,11 @@ namespace Clang.Ast
 			Decl result;
 			namedDeclMap.TryGetValue (declName, out result);
 			return result;
+		}
+
+		static IEnumerable<Decl> VisibleDecls (IDeclContext context)
+		{
+			return context.Decls.SelectMany (d => d is LinkageSpecDecl || d is ExportDecl ? VisibleDecls ((IDeclContext) d) : new[] { d });
 		}
 
 		public IEnumerable<Decl> Decls => DeclContextImpl.Decls (this);

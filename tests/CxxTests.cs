@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Clang.Ast;
 using Xunit;
@@ -13,6 +14,34 @@ namespace inner { typedef int Id; }
 outer::Item make(outer::inner::Id id);
 bool ready(bool flag);
 ";
+
+        [Fact]
+        public void ExternCBlocksAndCxxContextsAreWalked()
+        {
+            var tu = Parsed.Load(Parsed.Write("contexts.hpp", @"extern ""C"" {
+int c_fn(int x);
+struct CStruct { int y; };
+}
+template <typename T> struct Box;
+template <> struct Box<int> { int special; };
+struct S { void method(int z); };
+"), out _, "-x", "c++");
+            var visits = new List<string>();
+            tu.Accept(new Recorder(visits));
+            // A declaration's parameters are not in its context; a definition's would be.
+            var linkage = visits.IndexOf("Enter LinkageSpecDecl ");
+            Assert.Equal(new[] { "Enter FunctionDecl c_fn", "Leave FunctionDecl c_fn", "Enter CXXRecordDecl CStruct" },
+                         visits.Skip(linkage + 1).Take(3));
+            Assert.Equal(new[] { "FieldDecl y", "Leave CXXRecordDecl CStruct", "Leave LinkageSpecDecl " }, visits.Skip(linkage + 6).Take(3));
+            var box = visits.IndexOf("Enter ClassTemplateSpecializationDecl Box");
+            Assert.Equal(new[] { "FieldDecl special", "Leave ClassTemplateSpecializationDecl Box" }, visits.Skip(box + 3).Take(2));
+            Assert.Equal("Leave CXXMethodDecl method", visits[visits.IndexOf("Enter CXXMethodDecl method") + 1]);
+
+            Assert.IsType<FunctionDecl>(tu.Lookup("c_fn"));
+            var block = Assert.IsType<LinkageSpecDecl>(((IDeclContext)tu.Lookup("CStruct")).Parent);
+            Assert.Same(tu, block.Parent);
+            Assert.Equal(new[] { "c_fn", "CStruct" }, block.Decls<NamedDecl>().Select(d => d.Name));
+        }
 
         [Fact]
         public void NamespacesAndNestedNameSpecifiers()
