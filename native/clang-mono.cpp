@@ -270,26 +270,26 @@ void *AstContext_GetObjCProtocolDecl(MonoObject *self) { return Self<ASTContext>
 
 // ---- Source locations ----
 
-MPresumedLoc SourceManager_GetPresumedLoc(MonoObject *self, uint32_t loc) {
+MPresumedLoc SourceManager_GetPresumedLocInternal(MonoObject *self, uint32_t loc) {
   PresumedLoc p = Self<SourceManager>(self)->getPresumedLoc(Loc(loc));
   if (p.isInvalid())
     return {nullptr, 0, 0, 0};
   return {p.getFilename(), p.getLine(), p.getColumn(), Raw(p.getIncludeLoc())};
 }
-uint32_t SourceManager_GetExpansionLoc(MonoObject *self, uint32_t loc) {
+uint32_t SourceManager_GetExpansionLocInternal(MonoObject *self, uint32_t loc) {
   return Raw(Self<SourceManager>(self)->getExpansionLoc(Loc(loc)));
 }
-MonoBoolean SourceManager_IsInSystemHeader(MonoObject *self, uint32_t loc) {
+MonoBoolean SourceManager_IsInSystemHeaderInternal(MonoObject *self, uint32_t loc) {
   return Self<SourceManager>(self)->isInSystemHeader(Loc(loc));
 }
-uint32_t SourceManager_GetFileOffset(MonoObject *self, uint32_t loc) {
+uint32_t SourceManager_GetFileOffsetInternal(MonoObject *self, uint32_t loc) {
   return Self<SourceManager>(self)->getFileOffset(Loc(loc));
 }
 int32_t SourceManager_GetMainFileID(MonoObject *self) { return RawFID(Self<SourceManager>(self)->getMainFileID()); }
-uint32_t SourceManager_TranslateLineCol(MonoObject *self, int32_t fid, uint32_t line, uint32_t col) {
+uint32_t SourceManager_TranslateLineColInternal(MonoObject *self, int32_t fid, uint32_t line, uint32_t col) {
   return Raw(Self<SourceManager>(self)->translateLineCol(FID(fid), line, col));
 }
-MonoString *SourceManager_GetBuffer(MonoObject *self, int32_t fid) {
+MonoString *SourceManager_GetBufferInternal(MonoObject *self, int32_t fid) {
   bool invalid = false;
   llvm::StringRef data = Self<SourceManager>(self)->getBufferData(FID(fid), &invalid);
   return invalid ? nullptr : Str(data);
@@ -310,7 +310,7 @@ void FullSourceLoc_GetSpellingLoc(MFullSourceLoc *self, MFullSourceLoc *result) 
   *result = {Raw(Full(self).getSpellingLoc()), self->sm};
 }
 MonoBoolean FullSourceLoc_GetIsInSystemHeader(MFullSourceLoc *self) { return Full(self).isInSystemHeader(); }
-void FullSourceLoc_Dump(MFullSourceLoc *self) { Full(self).dump(); }
+void FullSourceLoc_DumpInternal(MFullSourceLoc *self) { Full(self).dump(); }
 
 MonoString *PresumedLoc_GetFileName(MPresumedLoc *self) { return StrOrNull(self->filename); }
 
@@ -355,7 +355,7 @@ MAPInt *ReturnAPInt(MAPInt *result, const llvm::APInt &value) {
   return result;
 }
 
-uint64_t APInt_GetLimitedValue(MAPInt *self, uint64_t limit) { return FromManaged(self).getLimitedValue(limit); }
+uint64_t APInt_GetLimitedValueInternal(MAPInt *self, uint64_t limit) { return FromManaged(self).getLimitedValue(limit); }
 uint64_t APInt_GetZExtValue(MAPInt *self) { return FromManaged(self).getZExtValue(); }
 int64_t APInt_GetSExtValue(MAPInt *self) { return FromManaged(self).getSExtValue(); }
 uint32_t APInt_GetActiveBits(MAPInt *self) { return FromManaged(self).getActiveBits(); }
@@ -381,7 +381,7 @@ const void *APFloat_Getx87DoubleExtended() { return &llvm::APFloat::x87DoubleExt
 const void *APFloat_GetBogus() { return &llvm::APFloat::Bogus(); }
 const void *APFloat_GetSemantics(MAPFloat *self) { return &Float(self).getSemantics(); }
 int APFloat_GetCategory(MAPFloat *self) { return Float(self).getCategory(); }
-MonoString *APFloat_ToString(MAPFloat *self, uint32_t precision, uint32_t maxPadding) {
+MonoString *APFloat_ToStringInternal(MAPFloat *self, uint32_t precision, uint32_t maxPadding) {
   llvm::SmallString<32> text;
   Float(self).toString(text, precision, maxPadding);
   return Str(text);
@@ -413,13 +413,13 @@ void *QualType_GetCanonicalType(void *self) { return Opaque(QT(self).getCanonica
 const void *QualType_GetType(void *self) { return QT(self).getTypePtrOrNull(); }
 uint32_t QualType_GetQualifiers(void *self) { return Repack(QT(self).getQualifiers()); }
 uint32_t QualType_GetLocalQualifiers(void *self) { return Repack(QT(self).getLocalQualifiers()); }
-MonoString *QualType_ToString(void *self) { return Str(QT(self).getAsString()); }
+MonoString *QualType_ToStringInternal(void *self) { return Str(QT(self).getAsString()); }
 MonoString *QualType_ToStringWithPrintingPolicyFromASTContext(void *self, MonoObject *context) {
   return Str(QT(self).getAsString(Self<ASTContext>(context)->getPrintingPolicy()));
 }
 
-MonoString *Type_ToString(MonoObject *self) { return Str(QualType(Self<Type>(self), 0).getAsString()); }
-MonoBoolean Type_GetNullability(MonoObject *self, MonoObject *context, int *kind) {
+MonoString *Type_ToStringInternal(MonoObject *self) { return Str(QualType(Self<Type>(self), 0).getAsString()); }
+MonoBoolean Type_GetNullabilityInternal(MonoObject *self, MonoObject *context, int *kind) {
   auto nullability = Self<Type>(self)->getNullability(*Self<ASTContext>(context));
   if (nullability)
     *kind = (int)*nullability;
@@ -600,15 +600,15 @@ void *ObjCObjectType_StripObjCKindOfTypeAndQuals(MonoObject *self, MonoObject *c
 
 Selector Sel(void *self) { return Selector(*(uintptr_t *)self); }
 uint32_t Selector_GetNumArgs(void *self) { return Sel(self).getNumArgs(); }
-MonoString *Selector_GetNameForSlot(void *self, uint32_t index) { return Str(Sel(self).getNameForSlot(index)); }
+MonoString *Selector_GetNameForSlotInternal(void *self, uint32_t index) { return Str(Sel(self).getNameForSlot(index)); }
 
-MonoString *AstContext_GetObjCEncoding(MonoObject *self, MonoObject *method, MonoBoolean extended) {
+MonoString *AstContext_GetObjCEncodingInternal(MonoObject *self, MonoObject *method, MonoBoolean extended) {
   return Str(Self<ASTContext>(self)->getObjCEncodingForMethodDecl(Self<ObjCMethodDecl>(method), extended));
 }
 
 // ---- Attributes ----
 
-MonoString *Attr_ToString(MonoObject *self, MonoObject *context) {
+MonoString *Attr_ToStringInternal(MonoObject *self, MonoObject *context) {
   std::string text;
   llvm::raw_string_ostream stream(text);
   Self<Attr>(self)->printPretty(stream, Self<ASTContext>(context)->getPrintingPolicy());
@@ -647,8 +647,8 @@ MonoBoolean Component(llvm::Optional<unsigned> component, uint32_t *value) {
 MonoBoolean VersionTuple_GetMinor(MVersion *self, uint32_t *value) { return Component(Version(*self).getMinor(), value); }
 MonoBoolean VersionTuple_GetSubminor(MVersion *self, uint32_t *value) { return Component(Version(*self).getSubminor(), value); }
 MonoBoolean VersionTuple_GetBuild(MVersion *self, uint32_t *value) { return Component(Version(*self).getBuild(), value); }
-MonoString *VersionTuple_ToString(MVersion *self) { return Str(Version(*self).getAsString()); }
-MonoBoolean VersionTuple_TryParse(MonoString *text, MVersion *result) {
+MonoString *VersionTuple_ToStringInternal(MVersion *self) { return Str(Version(*self).getAsString()); }
+MonoBoolean VersionTuple_TryParseInternal(MonoString *text, MVersion *result) {
   llvm::VersionTuple version;
   // tryParse reports failure with true.
   if (version.tryParse(Utf8(text)))
@@ -656,12 +656,12 @@ MonoBoolean VersionTuple_TryParse(MonoString *text, MVersion *result) {
   *result = ToManaged(version);
   return true;
 }
-MonoBoolean VersionTuple_op_Equality(MVersion x, MVersion y) { return Version(x) == Version(y); }
-MonoBoolean VersionTuple_op_Inequality(MVersion x, MVersion y) { return Version(x) != Version(y); }
-MonoBoolean VersionTuple_op_LessThan(MVersion x, MVersion y) { return Version(x) < Version(y); }
-MonoBoolean VersionTuple_op_GreaterThan(MVersion x, MVersion y) { return Version(x) > Version(y); }
-MonoBoolean VersionTuple_op_LessThanOrEqual(MVersion x, MVersion y) { return Version(x) <= Version(y); }
-MonoBoolean VersionTuple_op_GreaterThanOrEqual(MVersion x, MVersion y) { return Version(x) >= Version(y); }
+MonoBoolean VersionTuple_EqualityInternal(MVersion x, MVersion y) { return Version(x) == Version(y); }
+MonoBoolean VersionTuple_InequalityInternal(MVersion x, MVersion y) { return Version(x) != Version(y); }
+MonoBoolean VersionTuple_LessThanInternal(MVersion x, MVersion y) { return Version(x) < Version(y); }
+MonoBoolean VersionTuple_GreaterThanInternal(MVersion x, MVersion y) { return Version(x) > Version(y); }
+MonoBoolean VersionTuple_LessThanOrEqualInternal(MVersion x, MVersion y) { return Version(x) <= Version(y); }
+MonoBoolean VersionTuple_GreaterThanOrEqualInternal(MVersion x, MVersion y) { return Version(x) >= Version(y); }
 
 // ---- Identifiers and modules ----
 
@@ -706,25 +706,25 @@ const Registration registrations[] = {
     REG("Clang.Ast", AstContext, GetSizeType), REG("Clang.Ast", AstContext, GetProcessIDType), REG("Clang.Ast", AstContext, GetIntMaxType),
     REG("Clang.Ast", AstContext, GetUIntMaxType), REG("Clang.Ast", AstContext, GetWideCharType), REG("Clang.Ast", AstContext, GetObjCIdDecl),
     REG("Clang.Ast", AstContext, GetObjCSelDecl), REG("Clang.Ast", AstContext, GetObjCClassDecl), REG("Clang.Ast", AstContext, GetObjCProtocolDecl),
-    REG("Clang", SourceManager, GetPresumedLoc), REG("Clang", SourceManager, GetExpansionLoc), REG("Clang", SourceManager, IsInSystemHeader),
-    REG("Clang", SourceManager, GetFileOffset), REG("Clang", SourceManager, GetMainFileID), REG("Clang", SourceManager, TranslateLineCol),
-    REG("Clang", SourceManager, GetBuffer), REG("Clang", SourceManager, GetBufferAtSourceLocation),
+    REG("Clang", SourceManager, GetPresumedLocInternal), REG("Clang", SourceManager, GetExpansionLocInternal), REG("Clang", SourceManager, IsInSystemHeaderInternal),
+    REG("Clang", SourceManager, GetFileOffsetInternal), REG("Clang", SourceManager, GetMainFileID), REG("Clang", SourceManager, TranslateLineColInternal),
+    REG("Clang", SourceManager, GetBufferInternal), REG("Clang", SourceManager, GetBufferAtSourceLocation),
     REG("Clang", FullSourceLoc, GetFileID), REG("Clang", FullSourceLoc, GetExpansionLoc), REG("Clang", FullSourceLoc, GetSpellingLoc),
-    REG("Clang", FullSourceLoc, GetIsInSystemHeader), REG("Clang", FullSourceLoc, Dump),
+    REG("Clang", FullSourceLoc, GetIsInSystemHeader), REG("Clang", FullSourceLoc, DumpInternal),
     REG("Clang", PresumedLoc, GetFileName),
-    REG("Llvm", APInt, GetLimitedValue), REG("Llvm", APInt, GetZExtValue), REG("Llvm", APInt, GetSExtValue),
+    REG("Llvm", APInt, GetLimitedValueInternal), REG("Llvm", APInt, GetZExtValue), REG("Llvm", APInt, GetSExtValue),
     REG("Llvm", APInt, GetActiveBits), REG("Llvm", APInt, GetActiveWords), REG("Llvm", APInt, GetBitWidth),
     REG("Llvm", APInt, GetNumWords),
     REG("Llvm", APFloat, GetIEEEhalf), REG("Llvm", APFloat, GetIEEEsingle), REG("Llvm", APFloat, GetIEEEdouble),
     REG("Llvm", APFloat, GetIEEEquad), REG("Llvm", APFloat, GetPPCDoubleDouble),
     REG("Llvm", APFloat, Getx87DoubleExtended), REG("Llvm", APFloat, GetBogus), REG("Llvm", APFloat, GetSemantics),
-    REG("Llvm", APFloat, GetCategory), REG("Llvm", APFloat, ToString), REG("Llvm", APFloat, ConvertToDouble),
+    REG("Llvm", APFloat, GetCategory), REG("Llvm", APFloat, ToStringInternal), REG("Llvm", APFloat, ConvertToDouble),
     REG("Llvm", APFloat, ConvertToFloat), REG("Llvm", APFloat, BitcastToAPInt),
     REG("Clang.Ast", QualType, GetCanonicalType), REG("Clang.Ast", QualType, GetType),
     REG("Clang.Ast", QualType, GetQualifiers), REG("Clang.Ast", QualType, GetLocalQualifiers),
-    REG("Clang.Ast", QualType, ToString),
+    REG("Clang.Ast", QualType, ToStringInternal),
     REG("Clang.Ast", QualType, ToStringWithPrintingPolicyFromASTContext),
-    REG("Clang.Ast", Type, ToString), REG("Clang.Ast", Type, GetNullability),
+    REG("Clang.Ast", Type, ToStringInternal), REG("Clang.Ast", Type, GetNullabilityInternal),
     REG("Clang.Ast", Type, GetCanHaveNullability), REG("Clang.Ast", Type, GetUnqualifiedDesugaredType),
     REG("Clang.Ast", AdjustedType, GetOriginalType), REG("Clang.Ast", AdjustedType, GetAdjustedType),
     REG("Clang.Ast", DecayedType, GetDecayedType), REG("Clang.Ast", DecayedType, GetPointeeType),
@@ -774,14 +774,14 @@ const Registration registrations[] = {
     REG("Clang.Ast", ObjCPropertyDecl, GetType), REG("Clang.Ast", ObjCPropertyDecl, GetPropertyAttributes), REG("Clang.Ast", ObjCPropertyDecl, GetPropertyAttributesAsWritten), REG("Clang.Ast", ObjCPropertyDecl, GetSetterKind), REG("Clang.Ast", ObjCPropertyDecl, GetPropertyImplementation), REG("Clang.Ast", ObjCPropertyDecl, GetGetterMethodDecl), REG("Clang.Ast", ObjCPropertyDecl, GetSetterMethodDecl),
     REG("Clang.Ast", ObjCObjectPointerType, GetInterfaceDecl), REG("Clang.Ast", ObjCObjectPointerType, GetInterfaceType), REG("Clang.Ast", ObjCObjectPointerType, GetObjectType), REG("Clang.Ast", ObjCObjectPointerType, GetPointeeType), REG("Clang.Ast", ObjCObjectPointerType, GetProtocols), REG("Clang.Ast", ObjCObjectPointerType, GetTypeArgs),
     REG("Clang.Ast", ObjCObjectType, GetBaseType), REG("Clang.Ast", ObjCObjectType, GetInterface), REG("Clang.Ast", ObjCObjectType, GetNumProtocols), REG("Clang.Ast", ObjCObjectType, GetProtocols), REG("Clang.Ast", ObjCObjectType, GetTypeArgs), REG("Clang.Ast", ObjCObjectType, StripObjCKindOfTypeAndQuals),
-    REG("Clang.Ast", Selector, GetNumArgs), REG("Clang.Ast", Selector, GetNameForSlot),
-    REG("Clang.Ast", AstContext, GetObjCEncoding),
-    REG("Clang.Ast", Attr, ToString),
+    REG("Clang.Ast", Selector, GetNumArgs), REG("Clang.Ast", Selector, GetNameForSlotInternal),
+    REG("Clang.Ast", AstContext, GetObjCEncodingInternal),
+    REG("Clang.Ast", Attr, ToStringInternal),
     REG("Clang.Ast", ObjCMethodFamilyAttr, GetFamily),
     REG("Clang.Ast", ObjCRuntimeNameAttr, GetMetadataName),
     REG("Clang.Ast", AvailabilityAttr, GetPlatform), REG("Clang.Ast", AvailabilityAttr, GetIntroduced), REG("Clang.Ast", AvailabilityAttr, GetDeprecated), REG("Clang.Ast", AvailabilityAttr, GetObsoleted), REG("Clang.Ast", AvailabilityAttr, GetUnavailable), REG("Clang.Ast", AvailabilityAttr, GetMessage),
     REG("Clang.Ast", Module, GetIsAvailable), REG("Clang.Ast", Module, GetIsSubmodule), REG("Clang.Ast", Module, GetIsPartOfFramework), REG("Clang.Ast", Module, GetIsSubFramework), REG("Clang.Ast", Module, GetTopLevelModule), REG("Clang.Ast", Module, GetName), REG("Clang.Ast", Module, GetFullModuleName), REG("Clang.Ast", Module, GetParent), REG("Clang.Ast", Module, GetSubModules),
-    REG("Clang", VersionTuple, GetIsEmpty), REG("Clang", VersionTuple, GetMajor), REG("Clang", VersionTuple, GetMinor), REG("Clang", VersionTuple, GetSubminor), REG("Clang", VersionTuple, GetBuild), REG("Clang", VersionTuple, ToString), REG("Clang", VersionTuple, TryParse), REG("Clang", VersionTuple, op_Equality), REG("Clang", VersionTuple, op_Inequality), REG("Clang", VersionTuple, op_LessThan), REG("Clang", VersionTuple, op_GreaterThan), REG("Clang", VersionTuple, op_LessThanOrEqual), REG("Clang", VersionTuple, op_GreaterThanOrEqual),
+    REG("Clang", VersionTuple, GetIsEmpty), REG("Clang", VersionTuple, GetMajor), REG("Clang", VersionTuple, GetMinor), REG("Clang", VersionTuple, GetSubminor), REG("Clang", VersionTuple, GetBuild), REG("Clang", VersionTuple, ToStringInternal), REG("Clang", VersionTuple, TryParseInternal), REG("Clang", VersionTuple, EqualityInternal), REG("Clang", VersionTuple, InequalityInternal), REG("Clang", VersionTuple, LessThanInternal), REG("Clang", VersionTuple, GreaterThanInternal), REG("Clang", VersionTuple, LessThanOrEqualInternal), REG("Clang", VersionTuple, GreaterThanOrEqualInternal),
     REG("Clang", IdentifierInfo, GetTokenID), REG("Clang", IdentifierInfo, GetPPKeywordID), REG("Clang", IdentifierInfo, GetObjCKeywordID), REG("Clang", IdentifierInfo, GetName),
 };
 

@@ -30,12 +30,14 @@ namespace Clang.Ast
 
 		public TranslationUnitDecl TranslationUnit => NativeObject.Get<TranslationUnitDecl> (GetTranslationUnitDecl ());
 
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		extern string GetObjCEncodingInternal (ObjCMethodDecl decl, bool extended);
+
 		/// <summary>
-		/// Public and native, it returns the Objective-C type encoding string for the method. The
+		/// Public over a native call, it returns the Objective-C type encoding string for the method. The
 		/// extended flag asks for the longer form, which carries extra type detail.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.InternalCall)]
-		public extern string GetObjCEncoding (ObjCMethodDecl decl, bool extended);
+		public string GetObjCEncoding (ObjCMethodDecl decl, bool extended) => GetObjCEncodingInternal (decl, extended);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		extern IntPtr GetObjCInstanceType();

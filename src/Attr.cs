@@ -19,7 +19,9 @@ namespace Clang.Ast
         { }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern string ToString(AstContext astContext);
+        extern string ToStringInternal(AstContext astContext);
+
+        public string ToString(AstContext astContext) => ToStringInternal(astContext);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         internal static extern AttrKind GetKind(IntPtr handle);

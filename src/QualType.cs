@@ -46,7 +46,9 @@ namespace Clang.Ast
         public Qualifiers LocalQualifiers => this.GetLocalQualifiers();
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public override extern string ToString();
+        extern string ToStringInternal();
+
+        public override string ToString() => ToStringInternal();
 
         public string ToString(AstContext astContext)
         {

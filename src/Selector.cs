@@ -42,6 +42,8 @@ namespace Clang.Ast
         extern uint GetNumArgs();
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern string GetNameForSlot(uint argIndex);
+        extern string GetNameForSlotInternal(uint argIndex);
+
+        public string GetNameForSlot(uint argIndex) => GetNameForSlotInternal(argIndex);
     }
 }

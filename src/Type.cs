@@ -48,7 +48,9 @@ namespace Clang.Ast
         public override void Accept(AstVisitor visitor) => visitor.VisitType(this);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern override string ToString();
+        extern string ToStringInternal();
+
+        public override string ToString() => ToStringInternal();
 
         /// <summary>
         /// Static and handle-based, so the kind can be read from a raw handle without a wrapper
@@ -58,7 +60,9 @@ namespace Clang.Ast
         internal static extern TypeKind GetTypeClass(IntPtr handle);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern bool GetNullability(AstContext AstContext, out NullabilityKind kind);
+        extern bool GetNullabilityInternal(AstContext AstContext, out NullabilityKind kind);
+
+        public bool GetNullability(AstContext AstContext, out NullabilityKind kind) => GetNullabilityInternal(AstContext, out kind);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         private extern bool GetCanHaveNullability();

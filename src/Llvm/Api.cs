@@ -74,7 +74,9 @@ public struct APFloat
     public APFloatCategory Category => GetCategory();
 
     [MethodImpl(MethodImplOptions.InternalCall)]
-    public extern String ToString(uint formatPrecision, uint formatMaxPadding);
+    extern String ToStringInternal(uint formatPrecision, uint formatMaxPadding);
+
+    public String ToString(uint formatPrecision, uint formatMaxPadding) => ToStringInternal(formatPrecision, formatMaxPadding);
 
     public override String ToString() => ToString(0, 3);
 
@@ -113,11 +115,12 @@ public struct APInt
     [FieldOffset(4)]
     readonly unsafe ulong* valuePtr;
 
+    [MethodImpl(MethodImplOptions.InternalCall)]
+    extern ulong GetLimitedValueInternal(ulong limit);
     /// <summary>
     /// The default limit of ulong.MaxValue passes the full 64-bit range to the native call.
     /// </summary>
-    [MethodImpl(MethodImplOptions.InternalCall)]
-    public extern ulong GetLimitedValue(ulong limit = ulong.MaxValue);
+    public ulong GetLimitedValue(ulong limit = ulong.MaxValue) => GetLimitedValueInternal(limit);
     [MethodImpl(MethodImplOptions.InternalCall)]
     extern ulong GetZExtValue();
     [MethodImpl(MethodImplOptions.InternalCall)]
@@ -550,10 +553,20 @@ namespace Clang {
         public uint? Build { get { return GetBuild(out var build) ? (uint?)build : null; } }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public override extern String ToString();
+        extern String ToStringInternal();
+
+        public override String ToString() => ToStringInternal();
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public static extern bool TryParse(String versionString, out VersionTuple version);
+        static extern bool TryParseInternal(String versionString, out VersionTuple version);
+
+        public static bool TryParse(String versionString, out VersionTuple version) => TryParseRegistered(versionString, out version);
+
+        /// <summary>
+        /// TryParse may be the type's first use, which Mono compiles before the static constructor
+        /// has registered the internal calls; this runs after it.
+        /// </summary>
+        static bool TryParseRegistered(String versionString, out VersionTuple version) => TryParseInternal(versionString, out version);
 
         /// <summary>
         /// XOR of the two storage words, truncated to int.
@@ -584,17 +597,24 @@ namespace Clang {
         }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public static extern bool operator ==(VersionTuple x, VersionTuple y);
+        static extern bool EqualityInternal(VersionTuple x, VersionTuple y);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public static extern bool operator !=(VersionTuple x, VersionTuple y);
+        static extern bool InequalityInternal(VersionTuple x, VersionTuple y);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public static extern bool operator <(VersionTuple x, VersionTuple y);
+        static extern bool LessThanInternal(VersionTuple x, VersionTuple y);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public static extern bool operator >(VersionTuple x, VersionTuple y);
+        static extern bool GreaterThanInternal(VersionTuple x, VersionTuple y);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public static extern bool operator <=(VersionTuple x, VersionTuple y);
+        static extern bool LessThanOrEqualInternal(VersionTuple x, VersionTuple y);
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public static extern bool operator >=(VersionTuple x, VersionTuple y);
+        static extern bool GreaterThanOrEqualInternal(VersionTuple x, VersionTuple y);
+
+        public static bool operator ==(VersionTuple x, VersionTuple y) => EqualityInternal(x, y);
+        public static bool operator !=(VersionTuple x, VersionTuple y) => InequalityInternal(x, y);
+        public static bool operator <(VersionTuple x, VersionTuple y) => LessThanInternal(x, y);
+        public static bool operator >(VersionTuple x, VersionTuple y) => GreaterThanInternal(x, y);
+        public static bool operator <=(VersionTuple x, VersionTuple y) => LessThanOrEqualInternal(x, y);
+        public static bool operator >=(VersionTuple x, VersionTuple y) => GreaterThanOrEqualInternal(x, y);
 
         /// <summary>
         /// The null check runs before native parsing; a string native code rejects raises
@@ -833,16 +853,24 @@ namespace Clang {
         }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern PresumedLoc GetPresumedLoc(SourceLocation loc);
+        extern PresumedLoc GetPresumedLocInternal(SourceLocation loc);
+
+        public PresumedLoc GetPresumedLoc(SourceLocation loc) => GetPresumedLocInternal(loc);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern SourceLocation GetExpansionLoc(SourceLocation loc);
+        extern SourceLocation GetExpansionLocInternal(SourceLocation loc);
+
+        public SourceLocation GetExpansionLoc(SourceLocation loc) => GetExpansionLocInternal(loc);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern bool IsInSystemHeader(SourceLocation loc);
+        extern bool IsInSystemHeaderInternal(SourceLocation loc);
+
+        public bool IsInSystemHeader(SourceLocation loc) => IsInSystemHeaderInternal(loc);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern uint GetFileOffset(SourceLocation loc);
+        extern uint GetFileOffsetInternal(SourceLocation loc);
+
+        public uint GetFileOffset(SourceLocation loc) => GetFileOffsetInternal(loc);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         extern FileID GetMainFileID();
@@ -850,10 +878,14 @@ namespace Clang {
         public FileID MainFileID { get { return GetMainFileID(); } }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern SourceLocation TranslateLineCol(FileID fileID, uint line, uint col);
+        extern SourceLocation TranslateLineColInternal(FileID fileID, uint line, uint col);
+
+        public SourceLocation TranslateLineCol(FileID fileID, uint line, uint col) => TranslateLineColInternal(fileID, line, col);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern string GetBuffer(FileID fileID);
+        extern string GetBufferInternal(FileID fileID);
+
+        public string GetBuffer(FileID fileID) => GetBufferInternal(fileID);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         extern string GetBufferAtSourceLocation(FileID fileID, SourceLocation loc);
@@ -946,7 +978,9 @@ namespace Clang {
         public bool IsInSystemHeader => GetIsInSystemHeader();
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern void Dump();
+        extern void DumpInternal();
+
+        public void Dump() => DumpInternal();
     }
 
     /// <summary>
