@@ -563,8 +563,8 @@ namespace Clang {
         public static bool TryParse(String versionString, out VersionTuple version) => TryParseRegistered(versionString, out version);
 
         /// <summary>
-        /// TryParse may be the type's first use, which Mono compiles before the static constructor
-        /// has registered the internal calls; this runs after it.
+        /// TryParse (or Parse through it) may be the type's first use, which Mono compiles before the
+        /// static constructor has registered the internal calls; this runs after it.
         /// </summary>
         static bool TryParseRegistered(String versionString, out VersionTuple version) => TryParseInternal(versionString, out version);
 
@@ -623,15 +623,6 @@ namespace Clang {
         public static VersionTuple Parse(string versionString)
         {
             if (versionString == null) throw new ArgumentNullException(nameof(versionString));
-            return ParseRegistered(versionString);
-        }
-
-        /// <summary>
-        /// Mono binds an internal call when it compiles the method that makes it, and compiles
-        /// Parse before the static constructor has registered them; this runs after it.
-        /// </summary>
-        static VersionTuple ParseRegistered(string versionString)
-        {
             if (!TryParse(versionString, out var result)) throw new FormatException("Could not parse version " + versionString);
             return result;
         }
