@@ -312,12 +312,15 @@ public class Driver
         }
 
         bool cleanupInputFiles = false;
+        string tempFileName = null;
         // A wrapper header is generated only for two or more inputs; a single input is passed
         // directly even if GenerateTopLevelWrapperHeader is set.
         if (this.GenerateTopLevelWrapperHeader && inputFiles.Length > 1) {
             cleanupInputFiles = true;
 
-            var headerName = Path.ChangeExtension(Path.GetTempFileName(), "h");
+            // GetTempFileName creates its file, which the finally block deletes with the wrapper.
+            tempFileName = Path.GetTempFileName();
+            var headerName = Path.ChangeExtension(tempFileName, "h");
 
             using (var inputHeader = new StreamWriter(headerName)) {
                 foreach (var inputFile in inputFiles) {
@@ -343,7 +346,7 @@ public class Driver
 			.ToArray();
 
         // Set before the native call, so even a run that throws blocks any later run; the finally
-        // block removes the temporary wrapper on both success and failure.
+        // block removes the temporary wrapper and its temporary file on both success and failure.
         driverHasRun = true;
         try
         {
@@ -352,6 +355,7 @@ public class Driver
         finally {
             if (cleanupInputFiles) {
                 File.Delete(inputFiles[0]);
+                File.Delete(tempFileName);
             }
         }
 	}
@@ -428,7 +432,8 @@ namespace Clang {
 		/// </summary>
 		public static void Clear ()
 		{
-			map.Clear ();
+			lock (map)
+				map.Clear ();
 		}
 
 		/// <summary>
