@@ -8,7 +8,6 @@
  */
 using System;
 using System.Runtime.CompilerServices;
-using ClangLex = Clang.Lex;
 
 namespace Clang.Ast
 {
@@ -39,7 +38,7 @@ namespace Clang.Ast
         void HandleAstUnit(IntPtr astContextHandle, IntPtr preprocessorHandle)
         {
             var astContext = NativeObject.Get<AstContext>(astContextHandle);
-            var preprocessor = NativeObject.Get<ClangLex.Preprocessor>(preprocessorHandle);
+            var preprocessor = NativeObject.Get<Lex.Preprocessor>(preprocessorHandle);
             HandleAstUnit(new AstUnit(astContext, preprocessor));
             // The unit hook always runs before the translation-unit hook for the same context.
             HandleTranslationUnit(astContext.TranslationUnit);

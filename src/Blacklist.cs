@@ -20,13 +20,13 @@ namespace Clang.Ast
             if (AllowedDirectories.Count == 0)
                 return false;
 
-            PresumedLoc sourceLocation;
-            if (!decl.TryGetPresumedLoc(out sourceLocation))
+            PresumedLoc presumedLoc;
+            if (!decl.TryGetPresumedLoc(out presumedLoc))
                 return false;
 
             foreach (var allowedDir in AllowedDirectories)
             {
-                if (sourceLocation.FileName.StartsWith(allowedDir, System.StringComparison.Ordinal))
+                if (presumedLoc.FileName.StartsWith(allowedDir, System.StringComparison.Ordinal))
                     return false;
             }
 

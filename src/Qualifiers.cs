@@ -74,19 +74,19 @@ namespace Clang.Ast
             get => (mask & Const) != 0;
             // Clears the Const bit, then sets it only when value is true. For example, mask 0x5
             // with value false becomes 0x4.
-            set => mask = (mask & ~Const) | (uint) (value ? Const : 0);
+            set => mask = (mask & ~Const) | (value ? Const : 0);
         }
 
         public bool HasRestrict
         {
             get => (mask & Restrict) != 0;
-            set => mask = (mask & ~Restrict) | (uint) (value ? Restrict : 0);
+            set => mask = (mask & ~Restrict) | (value ? Restrict : 0);
         }
 
         public bool HasVolatile
         {
             get => (mask & Volatile) != 0;
-            set => mask = (mask & ~Volatile) | (uint) (value ? Volatile : 0);
+            set => mask = (mask & ~Volatile) | (value ? Volatile : 0);
         }
 
         public ObjCGC ObjCGC

@@ -19,10 +19,10 @@ namespace Clang.Ast
         /// Turns the native try-style call into a plain value. When the native side reports no
         /// nullability, Unspecified is returned.
         /// </summary>
-        public NullabilityKind GetNullability(AstContext AstContext)
+        public NullabilityKind GetNullability(AstContext astContext)
         {
             NullabilityKind kind;
-            if (GetNullability(AstContext, out kind))
+            if (GetNullability(astContext, out kind))
                 return kind;
 
             return NullabilityKind.Unspecified;
@@ -60,9 +60,9 @@ namespace Clang.Ast
         internal static extern TypeKind GetTypeClass(IntPtr handle);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        extern bool GetNullabilityInternal(AstContext AstContext, out NullabilityKind kind);
+        extern bool GetNullabilityInternal(AstContext astContext, out NullabilityKind kind);
 
-        public bool GetNullability(AstContext AstContext, out NullabilityKind kind) => GetNullabilityInternal(AstContext, out kind);
+        public bool GetNullability(AstContext astContext, out NullabilityKind kind) => GetNullabilityInternal(astContext, out kind);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         private extern bool GetCanHaveNullability();

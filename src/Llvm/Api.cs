@@ -550,7 +550,7 @@ namespace Clang {
         [MethodImpl(MethodImplOptions.InternalCall)]
         extern bool GetSubminor(out uint subminor);
 
-        public uint? Subminor { get { return GetSubminor(out var minor) ? (uint?)minor : null; } }
+        public uint? Subminor { get { return GetSubminor(out var subminor) ? (uint?)subminor : null; } }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         extern bool GetBuild(out uint build);
@@ -822,14 +822,14 @@ namespace Clang {
             return (int)id;
         }
 
-        public static bool operator == (SourceLocation rhs, SourceLocation lhs)
+        public static bool operator == (SourceLocation lhs, SourceLocation rhs)
         {
-            return rhs.id == lhs.id;
+            return lhs.id == rhs.id;
         }
 
-        public static bool operator != (SourceLocation rhs, SourceLocation lhs)
+        public static bool operator != (SourceLocation lhs, SourceLocation rhs)
         {
-            return rhs.id != lhs.id;
+            return lhs.id != rhs.id;
         }
     }
 

@@ -253,7 +253,7 @@ namespace Clang.Ast
     /// its parent and the walk over them. The class keeps no list of declarations itself.
     /// </summary>
     [DeclAttribute(DeclKind.Namespace)]
-    public class NamespaceDecl : NamedDecl, IDeclContext, INativeObject
+    public class NamespaceDecl : NamedDecl, IDeclContext
     {
         static NamespaceDecl() => InternalCallRegistrar.EnsureRegistered();
 
@@ -1033,7 +1033,7 @@ namespace Clang.Ast
     [AttrAttribute(AttrKind.ObjCMethodFamily)]
     public class ObjCMethodFamilyAttr : InheritableAttr
     {
-        static ObjCMethodFamilyAttr() => Clang.InternalCallRegistrar.EnsureRegistered();
+        static ObjCMethodFamilyAttr() => InternalCallRegistrar.EnsureRegistered();
 
 
         /// <summary>
@@ -1073,7 +1073,7 @@ namespace Clang.Ast
         /// 9 still converts and yields a FamilyKind with no named member, so a switch over Family
         /// should keep a default branch.
         /// </summary>
-        public ObjCMethodFamilyAttr.FamilyKind Family => (ObjCMethodFamilyAttr.FamilyKind)GetFamily();
+        public FamilyKind Family => (FamilyKind)GetFamily();
     }
 
     [AttrAttribute(AttrKind.ObjCNSObject)]
@@ -1191,7 +1191,7 @@ namespace Clang.Ast
     [AttrAttribute(AttrKind.ObjCRuntimeName)]
     public class ObjCRuntimeNameAttr : Attr
     {
-        static ObjCRuntimeNameAttr() => Clang.InternalCallRegistrar.EnsureRegistered();
+        static ObjCRuntimeNameAttr() => InternalCallRegistrar.EnsureRegistered();
 
         /// <summary>
         /// Runtime-implemented; it returns a managed string built from native data.
